@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class StorePushItem : MonoBehaviour
+{
+
+
+    public GameObject Panel;
+    public StorePushControl pushControl;
+
+    void OnEnable()
+    {
+        AndroidBackButton.instance.CurrentState = 11;
+        TimeControl.instance.ParticleToggle(true);
+        SoundControl.instance.PlayClip(SoundList.Victory);
+        Panel.SetActive(true);
+    }
+
+    /// <summary>
+    /// Selects the bought team, then returns to the panel from GST.
+    /// </summary>
+    public void PlayButton()
+    {
+        AndroidBackButton.instance.CurrentState = 5;
+        TeamHandler.instance.SelectBatsmenTeam(pushControl.NewItem());
+        TimeControl.instance.ParticleToggle(false);
+        GST.instance.ShowPanel();
+        this.Panel.SetActive(false);
+        this.gameObject.SetActive(false);
+    }
+
+}
