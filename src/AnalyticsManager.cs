@@ -34,7 +34,12 @@ public enum AnalKeys
     GotOutOn = 26,
 
     PerfectRun = 27,
-    NormalRun = 28
+    NormalRun = 28,
+
+    ObjectiveLevel_1 = 29, ObjectiveLevel_2, ObjectiveLevel_3, ObjectiveLevel_4, ObjectiveLevel_5,
+    ObjectiveLevel_6, ObjectiveLevel_7, ObjectiveLevel_8, ObjectiveLevel_9, ObjectiveLevel_10,
+    ObjectiveLevel_11, ObjectiveLevel_12, ObjectiveLevel_13, ObjectiveLevel_14, ObjectiveLevel_15,
+    ObjectiveLevel_16, ObjectiveLevel_17, ObjectiveLevel_18, ObjectiveLevel_19, ObjectiveLevel_20
     
 }
 

@@ -135,6 +135,15 @@ public class HUDControl : MonoBehaviour, IHUDControl
         ResetUPHud();
     }
 
+    public void UpdateScore(int totalScore, int currentRuns)
+    {
+        this.currentRuns = currentRuns;
+        OverallScore = totalScore;
+        currentScore.text = "TOTAL : " + OverallScore;
+        currentScore_Board.text = OverallScore.ToString();
+        Update_Score();
+    }
+
     public void Update_Score()
     {
         CURRENT_SCORE.text = (_currentScore + currentRuns).ToString() + "/" + (10 - GST.instance.wicketLeft);

@@ -1,0 +1,5 @@
+public interface IBowler
+{
+	void StartBowling();
+	void GoBackToRunUp();
+}

@@ -1,0 +1,4 @@
+public interface ICDControl
+{
+	void SetState(int n);
+}

@@ -1,0 +1,8 @@
+public interface ICamera
+{
+	void StartZooming(callback b = null);
+	void StartZoomingToScore(callback b);
+	void StartZoomingToPitch();
+	void TempZooming();
+	void DontFollow();
+}

@@ -1,0 +1,4 @@
+public interface ICoinSpawner
+{
+	void ResetCoins();
+}

@@ -1,0 +1,4 @@
+public interface ICreditPanelControl
+{
+	void ShowPanel(bool em);
+}

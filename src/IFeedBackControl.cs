@@ -1,0 +1,5 @@
+public interface IFeedBackControl
+{
+	void SetState(int n);
+	void Set(bool em);
+}

@@ -1,0 +1,4 @@
+public interface IFreeTeamGift
+{
+	void SetState(int n);
+}

@@ -1,0 +1,5 @@
+public interface IGiftControl
+{
+	void ToggleActivate(bool em);
+	void SetState(int n);
+}

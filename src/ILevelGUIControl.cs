@@ -1,0 +1,7 @@
+public interface ILevelGUIControl
+{
+	void SetState(int n);
+	void SetScore(int n);
+	void SetWaitTime(float wt);
+	void KillAllTap();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a mover (batsman, bowler, camera); nothing calls through it.
+/// </summary>
+public interface IMoveable
+{
+}

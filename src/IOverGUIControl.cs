@@ -1,0 +1,5 @@
+public interface IOverGUIControl
+{
+	void SetState(int n);
+	void SetScore(int n);
+}

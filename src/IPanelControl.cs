@@ -1,0 +1,4 @@
+public interface IPanelControl
+{
+	void ShowPanel(bool em);
+}

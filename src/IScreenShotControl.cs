@@ -1,0 +1,4 @@
+public interface IScreenShotControl
+{
+	void SetState(int n);
+}

@@ -1,0 +1,6 @@
+public interface IScrollControl
+{
+	void ToggleActivate(bool em);
+	void Deactive_SettingButton();
+	void DeactiveYourself();
+}

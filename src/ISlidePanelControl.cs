@@ -1,0 +1,4 @@
+public interface ISlidePanelControl
+{
+	void ToggleActive(bool em);
+}

@@ -1,0 +1,5 @@
+public interface IThirdUmpireControl
+{
+	void SetState(int n);
+	void DRSViewAdButton();
+}

@@ -1,0 +1,4 @@
+public interface IWicketKeeper
+{
+	void GoBackToKeeping();
+}
