@@ -29,6 +29,19 @@ public static class Game
 		if (words.Length == 0 || words[0].StartsWith("#")) return true;
 		Console.WriteLine("> " + command);
 		var centre = new Vector3(Scene.Width / 2, Scene.Height / 2, 0);
+		try
+		{
+			return Command(words, command, centre);
+		}
+		catch (FormatException)
+		{
+			Console.WriteLine("not a number in: " + command);
+			return true;
+		}
+	}
+
+	static bool Command(string[] words, string command, Vector3 centre)
+	{
 		switch (words[0])
 		{
 			case "wait":
@@ -140,7 +153,7 @@ public static class Game
 			var image = gameObject.GetComponent<Image>();
 			if (image != null && image.enabled && image.color.a > 0 && image.sprite != null) own += " [" + image.sprite.name + "]";
 			var sprite = gameObject.GetComponent<SpriteRenderer>();
-			if (sprite != null && sprite.enabled && sprite.sprite != null) own += " [" + sprite.sprite.name + "]";
+			if (sprite != null && sprite.enabled && sprite.sprite != null) own += " [" + sprite.sprite.name + "] at " + Place(position);
 			var button = gameObject.GetComponent<Button>();
 			if (button != null && button.enabled) own += " (button)";
 		}
@@ -149,6 +162,8 @@ public static class Game
 	}
 
 	static string Escape(string text) => text.Replace("\n", "\\n");
+
+	static string Place(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", p.x, p.y, p.z);
 }
 
 public static class Program

@@ -29,7 +29,7 @@ public static class Scene
 		gst.stressTable = new StressData[8];
 		for (int row = 0; row < 8; row++)
 			gst.stressTable[row] = new StressData { minSR = 1f + 0.1f * row, maxSR = 1.3f + 0.1f * row, minBalls = 3 + row / 3, maxBalls = 5 + row / 3, minExtra = 1, maxExtra = 3 };
-		var generator = Add<LevelGenerator>("LevelGenerator");
+		Add<LevelGenerator>("LevelGenerator");
 		var teams = Add<TeamHandler>("TeamHandler");
 		var teamData = teams.dataManager = teams.gameObject.AddComponent<TeamDataManager>();
 		teamData.data = Skills();
@@ -53,23 +53,32 @@ public static class Scene
 		camera.moveSpeed = 10;
 		camera.sp = 85;
 		camera.sp2 = 7;
-		var ball = Obj("Ball", null, typeof(MeshRenderer), typeof(BallControl), typeof(SphereCollider)).GetComponent<BallControl>();
+		var ball = Obj("Ball", null, typeof(SpriteRenderer), typeof(BallControl), typeof(SphereCollider)).GetComponent<BallControl>();
+		ball.GetComponent<SpriteRenderer>().sprite = Sprite("Ball");
 		ball.tag = "Ball";
-		var striker = Batsman("Batsman1", new Vector3(0.2f, 0.12f, -1.6f));
+		ball.GetComponent<SphereCollider>().radius = 0.05f;
+		// The batting end at +z, the bowler's at -z, the pitch symmetric about z = 0.
+		var striker = Batsman("Batsman1", new Vector3(0.2f, 0.12f, 2));
 		striker.striker = true;
-		Batsman("Batsman2", new Vector3(-0.2f, 0.12f, 1.6f));
-		foreach (int end in new[] { -1, 1 })
+		Batsman("Batsman2", new Vector3(-0.2f, 0.12f, -2));
+		foreach (int end in new[] { 1, -1 })
 		{
-			var crease = Obj("Crease" + (end < 0 ? 1 : 2), null, typeof(BoxCollider), typeof(CreaseScript));
-			crease.transform.position = new Vector3(0, 0.12f, end * 1.75f);
-			crease.GetComponent<BoxCollider>().size = new Vector3(2, 1, 0.7f);
+			var crease = Obj("Crease" + (end > 0 ? 1 : 2), null, typeof(BoxCollider), typeof(CreaseScript));
+			crease.transform.position = new Vector3(0, 0, end * 2);
 			crease.GetComponent<CreaseScript>().batsman1Name = "Batsman1";
 			crease.GetComponent<CreaseScript>().batsman2Name = "Batsman2";
 		}
+		Obj("Pitch", null, typeof(MeshRenderer), typeof(SwitchShadow), typeof(NewBehaviourScript));
+		var glow = Add<Glow>("Creases");
+		Obj("Crease1Glow", glow.transform, typeof(MeshRenderer));
+		Obj("Crease2Glow", glow.transform, typeof(MeshRenderer));
+		var stumps = Add<StumpAnim>("Stumps");
+		Obj("StumpsNormal1", stumps.transform, typeof(Animator));
+		Obj("StumpsNormal2", stumps.transform, typeof(Animator));
 		var bowl = Add<Bowl>("Bowler");
 		bowl.tag = "Bowler";
-		bowl.bowlerPos = new Vector3(0, 0.5f, 1.6f);
-		bowl.batsmanPos = new Vector3(0, 0.5f, -1.6f);
+		bowl.bowlerPos = new Vector3(0, 0.5f, -2.2f);
+		bowl.batsmanPos = new Vector3(0.2f, 0.3f, 1.8f);
 		bowl.oneRunBall = new Vector2(2, 3);
 		bowl.twoRunBall = new Vector2(3.5f, 4.5f);
 		bowl.threeRunBall = new Vector2(5, 6);
@@ -79,21 +88,21 @@ public static class Scene
 		var bowler = Obj("Bowlerr", null, typeof(Animator), typeof(BowlerAnimation), typeof(BowlerMovement), typeof(BowlerControl)).GetComponent<BowlerControl>();
 		bowler.tag = "Bowlerr";
 		bowler.GetComponent<BowlerMovement>().speed = 4;
-		bowler.initialPosition = bowler.runUpPos = new Vector3(0, 0.5f, 6);
-		bowler.throwPosition = new Vector3(0, 0.5f, 2.2f);
-		bowler.finalPosition = new Vector3(0, 0.5f, 1.8f);
-		bowler.stumpPos = new Vector3(0.4f, 0, 1.6f);
-		bowler.actualStumpPos = new Vector3(0.2f, 0, 1.6f);
+		bowler.initialPosition = bowler.runUpPos = new Vector3(0, 0.5f, -6);
+		bowler.throwPosition = new Vector3(0, 0.5f, -2.2f);
+		bowler.finalPosition = new Vector3(0, 0.5f, -1.8f);
+		bowler.stumpPos = new Vector3(0.4f, 0, -2);
+		bowler.actualStumpPos = new Vector3(0.2f, 0, -2);
 		bowler.BowlScript = bowl;
 		Obj("BowlerBody", Obj("BowlerObject", bowler.transform).transform, typeof(SpriteRenderer));
 		var keeper = Obj("Keeper", null, typeof(KeeperAnimation), typeof(WicketKeeper));
 		keeper.tag = "Keeper";
-		keeper.transform.position = new Vector3(0, 0.5f, -2.4f);
+		keeper.transform.position = new Vector3(0, 0.12f, 2.6f);
 		keeper.GetComponent<KeeperAnimation>().spriteName = "Keeper_";
 		Fill(keeper.GetComponent<KeeperAnimation>());
 		var umpire = Obj("Umpire", null, typeof(Animator), typeof(UmpireAnim));
 		umpire.tag = "Umpire";
-		umpire.transform.position = new Vector3(0.6f, 0.5f, 2.2f);
+		umpire.transform.position = new Vector3(0.6f, 0.5f, -2.4f);
 		var field = Add<PlaceFielders>("FieldList");
 		field.tag = "FieldList";
 		field.fielderName = "Fielder";
@@ -101,7 +110,7 @@ public static class Scene
 		field.upperRightQuadrant = Spots(1, 1);
 		field.bottomLeftQuadrant = Spots(-1, -1);
 		field.bottomRightQuadrant = Spots(1, -1);
-		field.centerBox = new List<Vector3> { new Vector3(-3, 0.5f, 3), new Vector3(3, 0.5f, 3), new Vector3(-3, 0.5f, -3), new Vector3(3, 0.5f, -3) };
+		field.centerBox = new List<Vector3> { new Vector3(-3, 0, 3), new Vector3(3, 0, 3), new Vector3(-3, 0, -3), new Vector3(3, 0, -3) };
 		var coins = Add<CoinSpawner>("CoinSpawner");
 		coins.tag = "CoinSpawner";
 		coins.coinName = "Coin";
@@ -152,6 +161,10 @@ public static class Scene
 		Btn("PickTeamButton", picker.transform, picker.PickTeamButton, menu.ShowPlayButton);
 		Fill(menu);
 		Add<TickerControl>("Ticker", menu.transform);
+		var shaker = menu.buttons.AddComponent<StripButton>();
+		shaker.button1 = settings.PlayButton;
+		shaker.button2 = settings.StoreButton;
+		shaker.button3 = settings.LeaderButton;
 
 		// HUD: scores, balls, the shot buttons, the pause button, the next-friend panel
 		var hud = Add<HUDControl>("Hud", canvas);
@@ -170,6 +183,7 @@ public static class Scene
 		Fill(hud, hud.UP2.transform, false, "UpRequiredScore", "UpBallLeft");
 		Fill(hud, hud.NT.transform, false, "NextTgt");
 		Fill(hud, hud.panel.transform, false, "TopScore1", "SocialName");
+		Fill(hud, null, true, "ScoreTween");
 		Fill(hud);
 		hud.NT.SetActive(false);
 		Wire(hud.pausebutton, tutorial.TogglePause);
@@ -188,7 +202,7 @@ public static class Scene
 		level.BonusCoin.GetComponent<Text>().text = "+2";
 		level.BonusCoin.GetComponent<BonusCoinTween>().coin = Img("coin", level.BonusCoin.transform);
 		level.BonusCoin.SetActive(false);
-		time.Score = Img("Score", level.transform).gameObject;
+		time.Score = Obj("Score", level.transform);
 		time.ScoreText = Txt("ScoreText", time.Score.transform);
 		var missions = objectives.GetComponent<SaveObjectiveData>();
 		Transform missionPanel = Img("Missions", level.transform).transform;
@@ -204,7 +218,10 @@ public static class Scene
 		Fill(level, level.NextMatchMainObject.transform, false, "spacialPlayerTextMesh");
 		Fill(level, level.WinStreaktext.transform, false, "WinNum");
 		Fill(level, null, true);
-		Wire(level.TapButton, () => gst.SetState(3));
+		Wire(level.TapButton, () => gst.SetState(3)).gameObject.AddComponent<ButtonJump>();
+		level.FingerPoint.AddComponent<Jump>();
+		level.YouWon.AddComponent<JustTween>();
+		level.One.AddComponent<Blink>();
 		level.SignIn.SetActive(false);
 
 		// Game over: the score board, the share prompt, the try-a-team offer, the rating prompt
@@ -215,7 +232,7 @@ public static class Scene
 		over.TopScore.SetActive(false);
 		over.ActualScore = Obj("ActualScore", over.Score.transform, typeof(TextMesh));
 		over.WinStreak = Obj("WinStreak", over.Streak.transform, typeof(TextMesh)).GetComponent<TextMesh>();
-		var share = Obj("ShareScreen", over.transform, typeof(Image), typeof(SharePanelControl), typeof(NativeShare));
+		var share = Obj("ShareScreen", over.transform, typeof(Image), typeof(SharePanelControl));
 		over.ShareScreen = back.SharePanel = share;
 		over.UpText = Txt("UpText", share.transform);
 		over.DownText = Txt("DownText", share.transform);
@@ -238,6 +255,7 @@ public static class Scene
 		gui.FeedBack = feedback.gameObject;
 		over.Feedback = feedback;
 		feedback.gui = gui;
+		Txt("FeedBackText", feedback.transform).text = "ENJOYING THE GAME? RATE US!";
 		Btn("FeedBackYes", feedback.transform, gui.FeedBackYes);
 		Btn("FeedBackNo", feedback.transform, gui.FeedBackNo);
 		Fill(feedback);
@@ -251,6 +269,7 @@ public static class Scene
 		gameMenu.MainMenu = Obj("MainMenu", gameMenu.transform);
 		Transform items = gameMenu.MainMenu.transform;
 		Btn("GameOverScreenDone", items, gst.StreakToZero, gst.GameOverScreenDone, gui.AndroidBackButton_OnPlayButton, () => gst.ReallyShowPanel(false), () => gst.SetState(1));
+		Btn("StorePushScreen", items, () => over.StorePushScreen.SetActive(true));
 		Btn("StoreButton", items, gui.StoreButton);
 		Btn("SettingButton", items, gui.SettingButton);
 		Btn("LeaderButton", items, board.ShowLeaderBoard);
@@ -266,6 +285,7 @@ public static class Scene
 		gameMenu.UpDown = Img("UpDown", gameMenu.transform).gameObject;
 		gameMenu.UpDownText = Txt("UpDownText", gameMenu.UpDown.transform);
 		Fill(gameMenu, null, true);
+		gameMenu.Tap1.AddComponent<ImageJump>();
 		gameMenu.UpDown.SetActive(false);
 
 		// Coin and dive counter, the dimming panel, the six meter and the six celebration
@@ -291,11 +311,13 @@ public static class Scene
 		gui.ThirdUmpire = third.gameObject;
 		var drs = Add<DRSControl>("ThirdUmpireDRS", third.transform, false);
 		third.ThirdUmpireDRS = back.DRS = drs.gameObject;
+		Txt("DRSText", drs.transform).text = "REVIEW?";
 		Btn("DRSCoinButton", drs.transform, third.DRSCoinButton);
 		Btn("ShowIncentivisedVideoAdd", drs.transform, ads.ShowIncentivisedVideoAdd);
 		Btn("CloseButton", drs.transform, drs.CloseButton);
 		Fill(drs);
-		Fill(third, null, true);
+		Fill(third, null, true, "ThirdUmpire", "DecisionPending", "Review", "Out", "NotOut", "ThirdUmpireAnim");
+		Fill(third);
 		third.gameObject.SetActive(false);
 
 		// Settings and credits
@@ -315,7 +337,7 @@ public static class Scene
 		Btn("ResetButton", settings.transform, gui.ResetButton);
 		Btn("FeedBackButton", settings.transform, gui.FeedBackButton);
 		Btn("RateButton", settings.transform, gui.RateButton);
-		Fill(settings);
+		Fill(settings, null, true);
 		var credits = Add<CreditPanelControl>("CreditPanel", canvas, false);
 		gui.CreditPanel = credits.gameObject;
 		credits.Start_BackButton = Btn("Start_BackButton", credits.transform, gui.UI_CreditBackButton).gameObject;
@@ -339,8 +361,10 @@ public static class Scene
 		var prize = Add<FreeTeamGift>("Coin", canvas, false);
 		gui.Coin = objectives.canvas_teamGift = prize.gameObject;
 		Fill(prize, null, true, "PrizePanel", "CoinScreen", "ResultPanel");
+		Txt("PrizeText", prize.PrizePanel.transform).text = "WIN A FREE TEAM";
 		Btn("CoinButton", prize.PrizePanel.transform, gui.CoinButton);
-		Fill(prize, prize.CoinScreen.transform, false, "TossCoin");
+		prize.PrizePanel.AddComponent<ImageTween>();
+		Fill(prize, prize.CoinScreen.transform, false, "TossCoin", "PriceText");
 		Btn("TossButton", prize.CoinScreen.transform, gui.TossButton);
 		Fill(prize, prize.ResultPanel.transform, false, "ResultText");
 		Btn("WinPrizeBackButton", prize.transform, gui.WinPrizeBackButton);
@@ -378,11 +402,13 @@ public static class Scene
 		Fill(item);
 		Wire(item.playButton, gui.StoreItemPlay);
 		Btn("StoreItemBack", item.transform, gui.StoreItemBack);
+		store.panel = dim;
+		Fill(store, scroll.transform, true, "UpDown", "BlackPanel", "Loader");
 		Fill(store, scroll.transform);
 		scroll.SettingButton = settings.SettingButton;
 		var screenshot = Add<ScreenShotControl>("ScreenSht", canvas, false);
 		gui.ScreenSht = screenshot.gameObject;
-		screenshot.nativeShare = share.GetComponent<NativeShare>();
+		screenshot.nativeShare = Add<NativeShare>("NativeShare");
 		Fill(screenshot);
 		gui.SettingPanel = settings.gameObject;
 		Fill(gui, null, true);
@@ -417,8 +443,6 @@ public static class Scene
 		Fill(Add<RewardCons>("RewardCons", canvas, false), null, true);
 		ads.AdNumCoin = Img("AdNumCoin", canvas).gameObject;
 		ads.AdNumCoin.SetActive(false);
-		Fill(objectives);
-		Fill(camera);
 		Fill(bowler, null, true);
 
 		Engine.EndLoad();
@@ -439,9 +463,11 @@ public static class Scene
 		icon.transform.position = new Vector3(Width / 2, Height / 2, 0);
 		Prefab("Fielder", typeof(SpriteRenderer), typeof(Fielder));
 		var coin = Prefab("Coin", typeof(SpriteRenderer), typeof(BoxCollider), typeof(CoolSpawner), typeof(Coin)).GetComponent<Coin>();
+		coin.GetComponent<BoxCollider>().size = new Vector3(0.2f, 1, 0.2f);
 		coin.batsman1Name = "Batsman1";
 		coin.batsman2Name = "Batsman2";
 		var dive = Prefab("DivePowerUp", typeof(SpriteRenderer), typeof(BoxCollider), typeof(CoolSpawner), typeof(PowerUpScript)).GetComponent<PowerUpScript>();
+		dive.GetComponent<BoxCollider>().size = new Vector3(0.2f, 1, 0.2f);
 		dive.batsman1Name = "Batsman1";
 		dive.batsman2Name = "Batsman2";
 		foreach (string name in new[] { "winParticle", "CoinParticale", "StoreCoinParticle", "StoreDiveParticle" }) Prefab(name, typeof(SpriteRenderer));
@@ -461,41 +487,41 @@ public static class Scene
 		var data = new List<Skill>();
 		foreach (string name in new[] { "BHOOLA", "QUEEN", "MR. GABBAR", "CHULL BULL", "KKRUSH JR." })
 			data.Add(new Skill { name = name, sixStreakValue = 3, overthroughPercentage = 30, runningSpeed = 2.5f, sixSliderValue = 0.8f, overthrowSliderValue = 0.8f, runningSpeedValue = 0.8f, infomation = name + ": SPECIAL TEAM" });
-		data.Add(new Skill { name = "NATIONAL", sixStreakValue = 5, overthroughPercentage = 10, runningSpeed = 2, sixSliderValue = 0.5f, overthrowSliderValue = 0.5f, runningSpeedValue = 0.5f, infomation = "NATIONAL TEAM" });
-		data.Add(new Skill { name = "NATIONAL", sixStreakValue = 5, overthroughPercentage = 10, runningSpeed = 2, sixSliderValue = 0.5f, overthrowSliderValue = 0.5f, runningSpeedValue = 0.5f, infomation = "NATIONAL TEAM" });
+		for (int row = 0; row < 2; row++)
+			data.Add(new Skill { name = "NATIONAL", sixStreakValue = 5, overthroughPercentage = 10, runningSpeed = 2, sixSliderValue = 0.5f, overthrowSliderValue = 0.5f, runningSpeedValue = 0.5f, infomation = "NATIONAL TEAM" });
 		foreach (string pack in new[] { "200 COINS", "1500 COINS", "4000 COINS", "10000 COINS", "REMOVE ADS", "5 DIVES", "10 DIVES", "20 DIVES" })
 			data.Add(new Skill { name = pack, sixStreakValue = 5, overthroughPercentage = 10, runningSpeed = 2, infomation = pack });
 		return data.ToArray();
 	}
 
-	// Missions: three modes of four objectives (a fifth, never unlocked, pads each mode's usage string), and 20
-	// levels taking one objective from each mode, their rewards in turn.
+	// Missions: four kinds SaveObjectiveData counts (a fifth, never unlocked, pads the usage string and stays last),
+	// all easy, over three levels whose rewards are a new team, a six meter of 2 perfect runs and 30 % overthrows.
 	static void Objectives(ObjectiveScript objectives)
 	{
-		string[] texts = { "SCORE RUNS", "HIT SIXES", "TAKE PERFECT RUNS", "WIN MATCHES", "COLLECT COINS" };
-		int[] places = { 6, 4, 5, 4, 8 };
-		objectives.UIObjectiveTextDetails = Array.ConvertAll(texts, text => new UIObjectivesDetail { displayText = text, detailPlace = places[Array.IndexOf(texts, text)] });
-		objectives.DifficultiesMode = new Objectives[3];
-		for (int mode = 0; mode < 3; mode++)
+		string[] texts = { "SCORE RUNS IN A GAME", "HIT SIXES", "WIN MATCHES", "TAKE RUNS IN ALL", "PAD" };
+		int[] places = { 6, 4, 4, 5, 0 };
+		int[][] details = { new[] { 10, 20 }, new[] { 1, 2 }, new[] { 1, 2 }, new[] { 20, 30 }, new[] { 1 } };
+		objectives.UIObjectiveTextDetails = new UIObjectivesDetail[texts.Length];
+		var list = new ObjectivesData[texts.Length];
+		for (int i = 0; i < texts.Length; i++)
 		{
-			var list = new ObjectivesData[texts.Length];
-			for (int i = 0; i < texts.Length; i++)
-				list[i] = new ObjectivesData { details = new[] { (mode + 1) * (i == 0 ? 20 : 2), (mode + 2) * (i == 0 ? 20 : 2) }, limit = i < 4 ? 1 : 1000 };
-			objectives.DifficultiesMode[mode] = new Objectives { modeName = ((Modes)mode).ToString(), mode = (Modes)mode, objectives = list };
+			objectives.UIObjectiveTextDetails[i] = new UIObjectivesDetail { displayText = texts[i], detailPlace = places[i] };
+			list[i] = new ObjectivesData { details = details[i], limit = i < 4 ? 1 : 99 };
 		}
-		objectives.Level = new LevelObjective[20];
-		for (int level = 0; level < 20; level++)
-			objectives.Level[level] = new LevelObjective { levelName = "LEVEL " + (level + 1), Objective1 = Modes.Easy, Objective2 = Modes.Medium, Objective3 = Modes.Hard, Reward = (Rewards)(1 + level % 3), RewardData = level % 3 == 1 ? 3 : 20 };
+		objectives.DifficultiesMode = new[] { new Objectives { modeName = "Easy", mode = Modes.Easy, objectives = list } };
+		objectives.Level = new LevelObjective[3];
+		for (int level = 0; level < 3; level++)
+			objectives.Level[level] = new LevelObjective { levelName = "LEVEL " + (level + 1), Reward = (Rewards)(level + 1), RewardData = new[] { 0, 2, 30 }[level] };
 	}
 
-	static List<Vector3> Spots(int x, int z) => new List<Vector3> { new Vector3(x * 8, 0.5f, z * 8), new Vector3(x * 11, 0.5f, z * 5), new Vector3(x * 5, 0.5f, z * 11) };
+	static List<Vector3> Spots(int x, int z) => new List<Vector3> { new Vector3(x * 8, 0, z * 8), new Vector3(x * 11, 0, z * 5), new Vector3(x * 5, 0, z * 11) };
 
 	static Batsman Batsman(string name, Vector3 position)
 	{
 		var batsman = Obj(name, null, typeof(BatsmanAnimation), typeof(BatsmanMovement), typeof(Batsman), typeof(BatsmanInput), typeof(BoxCollider));
 		batsman.tag = name;
 		batsman.transform.position = position;
-		batsman.GetComponent<BoxCollider>().size = new Vector3(0.1f, 0.2f, 0.1f);
+		batsman.GetComponent<BoxCollider>().size = new Vector3(0.1f, 1, 0.1f);
 		batsman.GetComponent<BatsmanMovement>().maxSpeed = 4;
 		Fill(batsman.GetComponent<BatsmanAnimation>());
 		Fill(batsman.GetComponent<Batsman>());
@@ -504,7 +530,7 @@ public static class Scene
 
 	// ---- building blocks ----
 
-	public static Sprite Sprite(string name) => new Sprite { name = name };
+	static Sprite Sprite(string name) => new Sprite { name = name };
 
 	// An object under the parent (a root when null), at the parent's origin, with these components.
 	static GameObject Obj(string name, Transform parent = null, params Type[] components)

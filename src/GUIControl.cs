@@ -437,14 +437,12 @@ public class GUIControl : MonoBehaviour {
 	
 	public void ShakeOff(){
 		Shake(false);
-		// The shake setting and the global shake flag take opposite values: turning shake off
-		// passes true here.
-		BatsmanInput.ToggleGlobalShake(true);
+		BatsmanInput.ToggleGlobalShake(false);
 	}
 	
 	public void ShakeOn(){
 		Shake(true);
-		BatsmanInput.ToggleGlobalShake(false);
+		BatsmanInput.ToggleGlobalShake(true);
 	}
 	
 	public void DiveOff(){

@@ -469,8 +469,7 @@ public class HUDControl : MonoBehaviour, IHUDControl
 
     public void OnOffDiveButton()
     {
-        // A missing key counts as off here, while ToggleDiveButton treats a missing key as 1.
-        if (PlayerPrefs.GetInt("DiveButtonActive", 0) == 0) //If Dive Button is NOT On
+        if (PlayerPrefs.GetInt("DiveButtonActive", 1) == 0) //If Dive Button is NOT On
         {
             PlayerPrefs.SetInt("DiveButtonActive", 1);
             PlayerPrefs.Save();

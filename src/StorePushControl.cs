@@ -85,11 +85,10 @@ public class StorePushControl : MonoBehaviour
 			int errAccess=0;
 			int errAccessVal = 10;
 
-			// Draws at most 10 owned teams before giving up. Any enum value can be drawn,
-			// including coin, dive and ad-removal IDs, and drawing GHA leaves the marker set.
+			// Draws at most 10 owned teams before giving up.
 			while (!teamMade) 
 			{
-				int rVal = UnityEngine.Random.Range(0, values.Length);
+				int rVal = UnityEngine.Random.Range(1, (int)SpacialPackID.COIN2);
 				randomTeam=(SpacialPackID)values.GetValue(rVal);
 
 				teamMade=true;
