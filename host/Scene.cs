@@ -246,8 +246,7 @@ public static class Scene
 		pushItem.pushControl = push;
 		Fill(pushItem, null, true);
 		Btn("PlayButton", pushItem.transform, pushItem.PlayButton);
-		push.Connect = Loading("Connect", push.transform);
-		push.LoadingPanel = Loading("LoadingPanel", push.transform);
+		push.Connect = push.LoadingPanel = Loading("LoadingPanel", push.transform);
 		push.PickorBuy = Btn("PickorBuy", push.transform, push.PlayPickClicked);
 		Btn("Closebutton", push.transform, push.Closebutton);
 		Fill(push);

@@ -680,12 +680,12 @@ public class GST : MonoBehaviour {
 
 		// Example: level 1 with slope 1.5 becomes 2.5, and the (int) cast makes it 2, which meets
 		// the first cap of 2. On reaching the cap the level is clamped to it until qrCount reaches
-		// qrList[0], which is always 3 whatever currentQRNo holds.
+		// qrList[currentQRNo].
 		currentLevel += slopeList[currentSlopeNo];
 		if ((int)currentLevel >= maxLevelList[currentMaxNo]) {
 			
 			qrCount++;
-			if (qrCount >= qrList[0]) {
+			if (qrCount >= qrList[currentQRNo]) {
 				
 				// currentMaxNo is clamped to the last entry, so after the final cap the level is
 				// held at 7 while qrCount keeps growing.

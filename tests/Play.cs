@@ -12,11 +12,12 @@ public class Play : IDisposable
 	readonly StringWriter output = new StringWriter();
 	public readonly string Data;
 
-	// A launch on the data folder; a new, empty one when none is given (a first launch).
-	public Play(string data = null)
+	// A launch on the data folder (a new, empty one when none is given: a first launch), chance drawn from the seed.
+	public Play(string data = null, int seed = 1)
 	{
 		Data = data ?? NewData();
 		Console.SetOut(output);
+		UnityEngine.Random.InitState(seed);
 		Game.Start(Data);
 	}
 
