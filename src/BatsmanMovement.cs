@@ -108,13 +108,9 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
         speed = baseSpeed;
     }
 
-    /// <summary>
-    /// The cap is checked against the current speed, not the requested one, so a single call can
-    /// still raise speed above maxSpeed.
-    /// </summary>
     public void SetSpeed(float sp)
     {
-        if (speed < maxSpeed)
+        if (sp < maxSpeed)
         {
             speed = sp;
         }

@@ -266,11 +266,9 @@ public class HUDControl : MonoBehaviour, IHUDControl
 
     public void ToggleDiveButton(bool em)
     {
-        // While the pref is 1, or missing, the dive button is never slid in or out and only the
-        // pref is rewritten.
-        if (PlayerPrefs.GetInt("DiveButtonActive", 1) == 1)
+        if (PlayerPrefs.GetInt("DiveButtonActive", 1) == 0)
         {
-            PlayerPrefs.SetInt("DiveButtonActive", 1);
+            PlayerPrefs.SetInt("DiveButtonActive", 0);
             PlayerPrefs.Save();
         }
         else

@@ -144,8 +144,6 @@ public class LeaderboardDirector : MonoBehaviour {
 					newp++;
 					if (newp == friendScore.Count) {
 						_newFriendScore.Add (new FriendScore (friendScore [a].score, friendScore [a].name));
-						// Removing the entry empties friendScore, so later calls return early
-						// until scores are loaded again.
 						friendScore.RemoveAt (a);
 						// Set to -1 so the outer loop starts over at index 0 with the shorter
 						// list.
@@ -155,6 +153,7 @@ public class LeaderboardDirector : MonoBehaviour {
 					break;
 			}
 		}
+		friendScore.AddRange (_newFriendScore);
 		for (int i = 0; i < _newFriendScore.Count; i++) {
 			if (_newFriendScore [i].score > score) {
 				nextTarget = new FriendScore (_newFriendScore [i].score, _newFriendScore [i].name);

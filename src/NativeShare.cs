@@ -42,8 +42,7 @@ public class NativeShare : MonoBehaviour
 
             blankTexture2D.SetPixels(0, 0, (int)img.width, (int)img.height, img.GetPixels());
             blankTexture2D.Apply();
-            // The source texture must be readable for EncodeToPNG to succeed.
-            byte[] bytes = img.EncodeToPNG();
+            byte[] bytes = blankTexture2D.EncodeToPNG();
 
             System.IO.File.WriteAllBytes(path, bytes);
         }

@@ -740,7 +740,7 @@ public class ObjectiveScript : MonoBehaviour
         // Saved before changing it so CurrentObjectives can roll back an unfinished pick.
         PlayerPrefs.SetString("temp"+currentObjective.modeName + "ObjectiveDetails", currData);
 
-        if (currData[pos] == 1)
+        if (currData[pos - 1] == 1)
         {
              return 1;
         }

@@ -151,8 +151,6 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl
 
     void ShowNotOut()
     {
-        // Not out restores the wicket taken by the dismissal.
-        GST.instance.wicketLeft++;
         ThirdUmpire.SetActive(false);
         SoundControl.instance.PlayClip(SoundList.NotOut);
         ThirdUmpireAnim.SetActive(false);
