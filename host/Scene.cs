@@ -510,7 +510,7 @@ public static class Scene
 		objectives.DifficultiesMode = new[] { new Objectives { modeName = "Easy", mode = Modes.Easy, objectives = list } };
 		objectives.Level = new LevelObjective[3];
 		for (int level = 0; level < 3; level++)
-			objectives.Level[level] = new LevelObjective { levelName = "LEVEL " + (level + 1), Reward = (Rewards)(level + 1), RewardData = new[] { 0, 2, 30 }[level] };
+			objectives.Level[level] = new LevelObjective { levelName = "LEVEL " + (level + 1), Reward = (Rewards)level, RewardData = new[] { 0, 2, 30 }[level] };
 	}
 
 	static List<Vector3> Spots(int x, int z) => new List<Vector3> { new Vector3(x * 8, 0, z * 8), new Vector3(x * 11, 0, z * 5), new Vector3(x * 5, 0, z * 11) };

@@ -1,9 +1,8 @@
 /// <summary>
-/// What finishing an objective level gives; None gives nothing.
+/// What finishing an objective level gives.
 /// </summary>
 public enum Rewards
 {
-	None,
 	NewTeams,
 	PerfectRunCount,
 	OverthrowsPercentage
