@@ -129,6 +129,20 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void Rule_ShakeTurnedOffInSettingsKeepsThePowerShotUntilTheButton()
+	{
+		using (var play = new Play(Play.Returning(("ObjectiveRewad_Sixes", 1))))
+		{
+			play.Do("wait 8", "click SettingButton", "wait 1", "click ShakeOFF", "back", "wait 2");
+			Match.Start(play);
+			Match.PerfectRun(play);
+			Match.Until(play, () => GST.instance.HasPowerShot());
+			play.Do("shake", "wait 3");
+			Assert.True(GST.instance.HasPowerShot());
+		}
+	}
+
+	[Fact]
 	public void Job06_ASwipeWithADiveTokenDivesToTheCreaseAndSpendsIt()
 	{
 		string data = Play.Returning();
