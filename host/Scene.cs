@@ -147,7 +147,7 @@ public static class Scene
 		settings.PlayButton = Btn("PlayButton", menu.buttons.transform, menu.PlayButton).gameObject;
 		settings.StoreButton = Btn("StoreButton", menu.buttons.transform, gui.StoreButton).gameObject;
 		settings.LeaderButton = Btn("LeaderButton", menu.buttons.transform, board.ShowLeaderBoard).gameObject;
-		settings.SettingButton = Btn("SettingButton", menu.buttons.transform, gui.SettingButton).gameObject;
+		settings.SettingButton = Btn("SettingButton", menu.buttons.transform, () => settings.PlaySetting(true)).gameObject;
 		menu.TeamSelection = Obj("TeamSelection", menu.transform);
 		menu.TeamSelection.SetActive(false);
 		var pickerStrip = Scroll(menu.TeamSelection.transform, Obj("teamObject"));
@@ -227,6 +227,8 @@ public static class Scene
 		// Game over: the score board, the share prompt, the try-a-team offer, the rating prompt
 		var over = Add<GameOverGUIControl>("Over", canvas);
 		gui.Over = over.gameObject;
+		// "You lose" stays up until the game-over menu has opened, so a prompt comes over that menu.
+		over.youLoseTime = 4;
 		Fill(over, null, true, "Over1", "Over2", "Streak", "Score", "YouLose");
 		over.TopScore = Obj("TopScore", over.transform, typeof(TextMesh));
 		over.TopScore.SetActive(false);
@@ -356,9 +358,9 @@ public static class Scene
 		Fill(gift);
 		Wire(gift.GetGiftButton, gui.TakeGiftButton);
 		Wire(gift.GiftPlayButton, gui.PlayGiftButton);
-		Wire(gift.GiftPlayButton2, gui.BackGiftButton);
+		Wire(gift.GiftPlayButton2, gui.PlayGiftButton);
 		var prize = Add<FreeTeamGift>("Coin", canvas, false);
-		gui.Coin = objectives.canvas_teamGift = prize.gameObject;
+		gui.Coin = prize.gameObject;
 		Fill(prize, null, true, "PrizePanel", "CoinScreen", "ResultPanel");
 		Txt("PrizeText", prize.PrizePanel.transform).text = "WIN A FREE TEAM";
 		Btn("CoinButton", prize.PrizePanel.transform, gui.CoinButton);
@@ -368,6 +370,13 @@ public static class Scene
 		Fill(prize, prize.ResultPanel.transform, false, "ResultText");
 		Btn("WinPrizeBackButton", prize.transform, gui.WinPrizeBackButton);
 		Fill(prize);
+		// The mission's team reward: a prize panel of its own, whose back button leaves the level board as it was.
+		var teamReward = Add<FreeTeamGift>("canvas_teamGift", canvas, false);
+		objectives.canvas_teamGift = teamReward.gameObject;
+		Fill(teamReward, null, true, "PrizePanel", "CoinScreen", "ResultPanel");
+		Fill(teamReward, teamReward.ResultPanel.transform, false, "ResultText");
+		Btn("ObjectiveBackButton", teamReward.transform, () => teamReward.SetState(-1));
+		Fill(teamReward);
 
 		// Store: the strip of teams and packs, the unlocked-item screen
 		var scroll = Add<ScrollControl>("ScrollPanel", canvas, false);
@@ -445,9 +454,14 @@ public static class Scene
 		Fill(bowler, null, true);
 
 		Engine.EndLoad();
-		// Active at load for their Awake and the tag lookups, then hidden until the game shows them.
-		hud.gameObject.SetActive(false);
+		// Active at load for their Awake and the tag lookups, then hidden until the game shows them; the HUD after
+		// its Start has read the saved side in the first frame.
 		over.gameObject.SetActive(false);
+		Action hideHud = null;
+		hideHud = () => { Engine.LateTick -= hideHud; if (hud != null) hud.gameObject.SetActive(false); };
+		Engine.LateTick += hideHud;
+		// The intro clip's animation event once the title has settled: the coin and dive counter slides in.
+		gui.Invoke("ShowCD", 1.4f);
 	}
 
 	// ---- assets ----
@@ -458,6 +472,7 @@ public static class Scene
 			foreach (string name in TeamSprites) Resources.Register("Teams/" + sheet, Sprite(name));
 		foreach (string name in StoreSprites) Resources.Register("Store/sheetStoreItems1", Sprite(name));
 		foreach (string name in LogoSprites) Resources.Register("Store/sheetStoreItems2", Sprite(name));
+		Resources.Register("Share", new Texture2D(1, 1));
 		var icon = Prefab("TeamPrefab", typeof(Image), typeof(TeamIDScript));
 		icon.transform.position = new Vector3(Width / 2, Height / 2, 0);
 		Prefab("Fielder", typeof(SpriteRenderer), typeof(Fielder));
@@ -617,14 +632,15 @@ public static class Scene
 }
 
 // Stands in for the scene's horizontal scroll view (Unity's ScrollRect with a HorizontalLayoutGroup): lays the icons
-// out 100 px apart, the first centred when the content sits where the script put it, and a sideways drag of the
-// mouse moves the content to the nearest icon and calls the drag handler.
+// out 100 px apart, the first centred when the content sits where the script put it. A sideways drag of the mouse
+// moves the content to the nearest icon and calls the drag handler; content moved by a script lands on the nearest
+// icon once it stops, and calls the handler too.
 public class Strip : MonoBehaviour
 {
 	public RectTransform content;
 	public Transform items;
 	public UnityAction onDrag;
-	Vector3 press;
+	Vector3 press, landed, last;
 
 	void Update()
 	{
@@ -632,11 +648,17 @@ public class Strip : MonoBehaviour
 		foreach (Transform icon in items) icon.localPosition = new Vector3(50 - content.sizeDelta.x / 2 + 100 * count++, 0, 0);
 		if (Input.GetMouseButtonDown(0)) press = Input.mousePosition;
 		else if (Input.GetMouseButtonUp(0) && Mathf.Abs(Input.mousePosition.x - press.x) >= 50 && count > 0)
-		{
-			float start = (content.sizeDelta.x - 100) / 2, x = content.localPosition.x + Input.mousePosition.x - press.x;
-			int index = Mathf.Clamp(Mathf.RoundToInt((start - x) / 100), 0, count - 1);
-			content.localPosition = new Vector3(start - 100 * index, content.localPosition.y, 0);
-			onDrag();
-		}
+			Land(content.localPosition.x + Input.mousePosition.x - press.x, count);
+		else if (content.localPosition != landed && content.localPosition == last && count > 0)
+			Land(content.localPosition.x, count);
+		last = content.localPosition;
+	}
+
+	void Land(float x, int count)
+	{
+		float start = (content.sizeDelta.x - 100) / 2;
+		int index = Mathf.Clamp(Mathf.RoundToInt((start - x) / 100), 0, count - 1);
+		content.localPosition = landed = new Vector3(start - 100 * index, content.localPosition.y, 0);
+		onDrag();
 	}
 }

@@ -49,8 +49,11 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift {
 		ShowResult(Random.Range(0, 100) < winChance ? GiveTeam() : null);
 	}
 
+	// The mission reward comes up on the level board, whose back key it leaves as it was.
 	public void OnPressedObjectiveReward() {
+		int back = AndroidBackButton.instance.CurrentState;
 		SetState(0);
+		AndroidBackButton.instance.CurrentState = back;
 		ShowResult(GiveTeam());
 	}
 

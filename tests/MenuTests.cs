@@ -80,15 +80,15 @@ public class MenuTests
 	[Fact]
 	public void Job19_SettingsTogglesAreSavedAndApplied()
 	{
-		using (var play = new Play(Play.Returning()))
+		using (var play = new Play(Play.Returning(("LeftRight", 1))))
 		{
 			play.Do("wait 8", "click SettingButton", "wait 1");
-			string settings = play.Do("click MuteON", "click ShakeOFF", "click DiveOFF", "click ToggleOFF", "screen");
-			foreach (string shown in new[] { "MuteOFF", "ShakeON", "DiveON", "ToggleON" })
+			string settings = play.Do("click MuteON", "click ShakeOFF", "click DiveOFF", "click ToggleON", "screen");
+			foreach (string shown in new[] { "MuteOFF", "ShakeON", "DiveON", "ToggleOFF" })
 				Assert.Contains(shown + " [" + shown + "] (button)", settings);
 			Assert.False(SoundControl.instance.source.enabled);
 			Assert.False(SoundControl.instance.source2.enabled);
-			Assert.Equal((1, 1, 1), (PlayerPrefs.GetInt("MuteCheckPrefs"), PlayerPrefs.GetInt("ShakeOn"), PlayerPrefs.GetInt("LeftRight")));
+			Assert.Equal((1, 1, 0), (PlayerPrefs.GetInt("MuteCheckPrefs"), PlayerPrefs.GetInt("ShakeOn"), PlayerPrefs.GetInt("LeftRight")));
 
 			Assert.DoesNotContain("SettingPanel", play.Do("click ResetButton", "wait 1", "screen"));
 			Assert.Equal(0, PlayerPrefs.GetInt("TutorialDone"));
@@ -153,6 +153,7 @@ public class MenuTests
 			Assert.Contains("BackPlay [BackPlay] (button)", play.Do("back", "wait 1", "screen"));
 			string menu = play.Do("back", "wait 1", "screen");
 			Assert.DoesNotContain("SettingPanel", menu);
+			Assert.DoesNotContain("Panel [Panel]", menu);
 			Assert.Contains("PlayButton [PlayButton] (button)", menu);
 			Assert.Equal(AndroidBackButton.MAIN_MENU, AndroidBackButton.instance.CurrentState);
 

@@ -134,6 +134,8 @@ public class ScreenTests
 			Assert.Equal(1, Owned("QUEEN"));
 			Assert.Equal(("HIT 2 SIXES  0/2", "WIN 2 MATCHES  0/2", "SCORE 20 RUNS IN A GAME  0/20"), Missions());
 			Assert.Equal("REWARD : SIX METER UPGRADE", TextOf("RewardText"));
+			play.Do("click ObjectiveBackButton", "wait 6");
+			Assert.Equal((false, true, false), (Shown("ResultText"), Shown("TapButton"), Shown("GameOverScreenDone")));
 		}
 	}
 
@@ -148,6 +150,7 @@ public class ScreenTests
 			Assert.Equal(("TOP SCORE", runs + " RUNS!"), (TextOf("UpText"), TextOf("DownText")));
 			Assert.False(Shown("FeedBack"));
 			Assert.Contains("I just scored " + runs + " in ", play.Do("click ShareButton", "wait 0.1"));
+			Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.Data, "Image0.png")));
 		}
 	}
 
@@ -185,7 +188,7 @@ public class ScreenTests
 		}
 	}
 
-	// The back key on the rate prompt answers no: no store page, and the prompt may come again.
+	// The back key on the rate prompt, over the game-over menu, answers no: no store page, and the prompt may come again.
 	[Fact]
 	public void Rule_TheBackKeyOnTheRatePromptAnswersNoAndKeepsAsking()
 	{
@@ -193,6 +196,7 @@ public class ScreenTests
 		{
 			Match.Start(play);
 			Match.Until(play, () => Shown("FeedBackNo"), 60);
+			Match.Until(play, () => Shown("GameOverScreenDone"));
 			Assert.DoesNotContain("[url]", play.Do("back"));
 			Assert.False(Shown("FeedBack"));
 			Assert.Equal((AndroidBackButton.GAME_OVER, 1), (AndroidBackButton.instance.CurrentState, PlayerPrefs.GetInt("GlobalRate")));

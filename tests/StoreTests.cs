@@ -31,7 +31,7 @@ public class StoreTests
 			Assert.Contains(coins, new[] { 40, 65, 70, 75, 80, 90, 100, 120, 150, 200 });
 			Assert.Equal(coins.ToString(), TextOf("CoinText"));
 			Assert.StartsWith("NEXT GIFT IN", TextOf("NextGiftText"));
-			play.Do("click GiftPlayButton", "wait 5");
+			play.Do("click GiftPlayButton2", "wait 5");
 			Assert.Equal(coins.ToString(), TextOf("coinNumber"));
 			Assert.StartsWith("PRIZE\n", TextOf("timer"));
 			play.Do("click PrizeButton", "wait 0.2");
@@ -51,20 +51,21 @@ public class StoreTests
 			Assert.Equal("2000", TextOf("coinButtonText"));
 			play.Do("click coinButton", "wait 1");
 			Assert.Equal("BHOOLA", TextOf("TeamName"));
-			play.Do("click StoreItemBack", "wait 1", "swipe -1800 0", "wait 1");
-			Assert.Equal("5 DIVES", TextOf("divePackText"));
+			play.Do("click StoreItemBack", "wait 1", "click diveItemGameObject", "wait 1");
+			Assert.Equal(("10 DIVES", "DIVES"), (TextOf("divePackText"), TextOf("teamName")));
 			play.Do("click diveButton", "wait 1");
-			Assert.Equal("DIVES X 5", TextOf("TeamName"));
+			Assert.Equal("DIVES X 10", TextOf("TeamName"));
 		}
 		using (var play = new Play(data))
 		{
-			Assert.Equal((1, 5), (StoreInventory.GetItemBalance("gha"), StoreInventory.GetItemBalance("dive_id")));
-			play.Do("wait 3", "click StoreButton", "wait 2");
-			Assert.Equal(("250", "5"), (TextOf("coinNumber"), TextOf("diveNumber")));
+			Assert.Equal((1, 10), (StoreInventory.GetItemBalance("gha"), StoreInventory.GetItemBalance("dive_id")));
+			play.Do("wait 3");
+			Assert.Equal(("50", "10"), (TextOf("coinNumber"), TextOf("diveNumber")));
+			play.Do("click StoreButton", "wait 2");
 			Assert.Equal("PICK", TextOf("coinButtonText"));
 			Assert.Contains("[analytics] Selected Team:GHA", play.Do("click coinButton", "wait 1"));
 			Assert.Equal(SpacialPackID.GHA, TeamHandler.instance.currentBattingTeam);
-			Assert.Equal(250, StoreInventory.GetItemBalance("gold_coin"));
+			Assert.Equal(50, StoreInventory.GetItemBalance("gold_coin"));
 		}
 	}
 
