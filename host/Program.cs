@@ -11,12 +11,14 @@ public static class Game
 {
 	const float Frame = 1 / 60f;
 
-	// A fresh scene on the data folder (created if missing; an empty folder is a first launch).
-	public static void Start(string dataDir)
+	// A fresh scene on the data folder (created if missing; an empty folder is a first launch); signed out, the player
+	// declines the Play Games sign-in at launch.
+	public static void Start(string dataDir, bool signedOut = false)
 	{
 		Directory.CreateDirectory(dataDir);
 		Engine.DataPath = dataDir;
 		Engine.Clear();
+		Prime31.PlayGameServices.DeclineSignIn = signedOut;
 		Engine.SetScreen(Scene.Width, Scene.Height);
 		Scene.Build();
 	}
@@ -168,16 +170,18 @@ public static class Game
 
 public static class Program
 {
-	// Arguments: [--data DIR] [SCRIPT]
+	// Arguments: [--data DIR] [--signed-out] [SCRIPT]
 	public static int Main(string[] args)
 	{
 		string data = "data", script = null;
+		bool signedOut = false;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+			else if (args[i] == "--signed-out") signedOut = true;
 			else script = args[i];
 		}
-		Game.Start(data);
+		Game.Start(data, signedOut);
 		TextReader input = script == null ? Console.In : new StreamReader(script);
 		string line;
 		while ((line = input.ReadLine()) != null)

@@ -12,13 +12,14 @@ public class Play : IDisposable
 	readonly StringWriter output = new StringWriter();
 	public readonly string Data;
 
-	// A launch on the data folder (a new, empty one when none is given: a first launch), chance drawn from the seed.
-	public Play(string data = null, int seed = 1)
+	// A launch on the data folder (a new, empty one when none is given: a first launch), chance drawn from the seed;
+	// signed out, the player declines the Play Games sign-in at launch (the start's --signed-out).
+	public Play(string data = null, int seed = 1, bool signedOut = false)
 	{
 		Data = data ?? NewData();
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(seed);
-		Game.Start(Data);
+		Game.Start(Data, signedOut);
 	}
 
 	public static string NewData() => Path.Combine(Path.GetTempPath(), "cricket-test-" + Guid.NewGuid().ToString("N"));

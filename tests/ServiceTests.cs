@@ -71,10 +71,30 @@ public class ServiceTests
 	[Fact]
 	public void Job26_AGameOverSubmitsTheScoreAndTheLeaderboardButtonShowsIt()
 	{
-		using (var play = new Play(Play.Returning()))
+		using (var play = new Play(Play.Returning(("currentFirstMatchs", 2))))
 		{
 			Assert.Contains("[playgames] submit score " + GST.instance.GetScore() + " to LEADERBOARD_ID_PLACEHOLDER", Chase.ToGameOver(play));
 			Assert.Contains("[playgames] show leaderboard LEADERBOARD_ID_PLACEHOLDER", play.Do("click LeaderButton"));
+			// Signed in, the level board after the counted game overs shows no sign-in prompt.
+			play.Do("click GameOverScreenDone", "wait 7", "click PlayButton", "wait 4");
+			Assert.NotNull(GameObject.Find("TapButton"));
+			Assert.Null(GameObject.Find("SignIn"));
+		}
+	}
+
+	// Signed out (the sign-in declined at launch), the third counted game over brings the prompt to the level board;
+	// its sign-in button signs in, and the prompt goes.
+	[Fact]
+	public void Job26_SignedOutTheLevelBoardPromptsASignInThatSignsIn()
+	{
+		using (var play = new Play(Play.Returning(("currentFirstMatchs", 2)), signedOut: true))
+		{
+			Assert.DoesNotContain("submit score", Chase.ToGameOver(play));
+			play.Do("click GameOverScreenDone", "wait 7", "click PlayButton", "wait 4");
+			Assert.NotNull(GameObject.Find("SignIn"));
+			Assert.Contains("[playgames] sign in", play.Do("click SignInHere", "wait 1"));
+			Assert.True(LeaderboardDirector.instance.isSignedIn());
+			Assert.Null(GameObject.Find("SignIn"));
 		}
 	}
 

@@ -1,7 +1,8 @@
 // Stands in for Prime31's Play Game Services plug-in (namespace Prime31: PlayGameServices, GPGManager, GPGScore,
 // GPGPlayerInfo, GPGLeaderboardTimeScope). Signed out until authenticate(), which signs in a local player and raises
-// authenticationSucceededEvent on a later frame. Submitted scores are kept in memory (best per leaderboard) and the
-// score loads answer from them. Prints "[playgames] ..." per call reaching the service. Resets on Engine.Cleared.
+// authenticationSucceededEvent on a later frame; with DeclineSignIn (the start's --signed-out) the player declines the
+// first one. Submitted scores are kept in memory (best per leaderboard) and the score loads answer from them. Prints
+// "[playgames] ..." per call reaching the service. Resets on Engine.Cleared.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,14 +38,21 @@ namespace Prime31
 	{
 		const string LocalPlayerId = "local_player", LocalPlayerName = "You";
 		static bool signedIn;
+		public static bool DeclineSignIn;
 		static Dictionary<string, long> bestScores = new Dictionary<string, long>();
 
-		static PlayGameServices() { Engine.Cleared += () => { signedIn = false; bestScores.Clear(); }; }
+		static PlayGameServices() { Engine.Cleared += () => { signedIn = false; DeclineSignIn = false; bestScores.Clear(); }; }
 
 		public static bool isSignedIn() { return signedIn; }
 
 		public static void authenticate()
 		{
+			if (DeclineSignIn)
+			{
+				DeclineSignIn = false;
+				Console.WriteLine("[playgames] sign in declined");
+				return;
+			}
 			Console.WriteLine("[playgames] sign in");
 			ServiceFrames.Later(1, () => { signedIn = true; GPGManager.authenticationSucceededEvent?.Invoke(LocalPlayerId); });
 		}
