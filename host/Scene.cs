@@ -209,6 +209,7 @@ public static class Scene
 		missions.MissionText = new[] { Txt("MissionText1", missionPanel), Txt("MissionText2", missionPanel), Txt("MissionText3", missionPanel) };
 		missions.RewardText = Txt("RewardText", missionPanel);
 		Btn("ClaimReward", missionPanel, missions.ClaimReward);
+		objectives.GetComponent<ObjectiveTimer>().objectiveTimerText = Txt("objectiveTimerText", missionPanel);
 		level.SignIn = Img("SignIn", level.transform).gameObject;
 		Btn("SignInHere", level.SignIn.transform, level.SignInHere, board.SignIn);
 		Btn("ResumeSequence", level.SignIn.transform, level.ResumeSequence);
@@ -311,7 +312,7 @@ public static class Scene
 		var drs = Add<DRSControl>("ThirdUmpireDRS", third.transform, false);
 		third.ThirdUmpireDRS = back.DRS = drs.gameObject;
 		Txt("DRSText", drs.transform).text = "REVIEW?";
-		Btn("DRSCoinButton", drs.transform, third.DRSCoinButton);
+		drs.DRSCoinButton = Btn("DRSCoinButton", drs.transform, third.DRSCoinButton).gameObject;
 		Btn("ShowIncentivisedVideoAdd", drs.transform, ads.ShowIncentivisedVideoAdd);
 		Btn("CloseButton", drs.transform, drs.CloseButton);
 		Fill(drs);
@@ -419,6 +420,7 @@ public static class Scene
 		tutor.SixMeterUI = camera.sixMeter;
 		tutor.PausePanel = Img("PausePanel", canvas).gameObject;
 		Btn("TogglePause", tutor.PausePanel.transform, tutorial.TogglePause);
+		objectives.GetComponent<ObjectiveTimer>().pauseObjectiveTimerText = Txt("pauseObjectiveTimerText", tutor.PausePanel.transform);
 		tutor.PausePanel.SetActive(false);
 		Fill(tutor, null, true);
 		tutorial.tutGUI = tutor;

@@ -73,6 +73,7 @@ public class ObjectiveScript : MonoBehaviour
 
     public void StartTimer_Objective()
     {
+        _objectiveTimer.StartObjectiveTimer();
     }
 
 	public LevelObjective[] Level = new LevelObjective[0];

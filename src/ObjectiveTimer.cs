@@ -23,6 +23,7 @@ public class ObjectiveTimer : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Objective_GameOn", 0) == 1) {
 			StopAllCoroutines ();
 		}
+		StartCoroutine (StartTimer ());
 	}
 
 	IEnumerator StartTimer(){

@@ -23,6 +23,8 @@ public class SaveObjectiveData : MonoBehaviour {
 		if (PlayerPrefs.GetInt("Objective_starts", 0) == 0)
 			Draw();
 		ShowMissions();
+		// Invoked, so the timer starts after ObjectiveTimer's Start has read the stored deadline.
+		objectives.Invoke("StartTimer_Objective", 0);
 	}
 
 	/// <summary>

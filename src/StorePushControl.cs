@@ -131,6 +131,7 @@ public class StorePushControl : MonoBehaviour
 			}
 			else
 			{
+				oldTeamNumber = TeamHandler.instance.GetStoredBatsmen ();
 				Closebutton();
 				return;
 			}

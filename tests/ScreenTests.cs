@@ -31,7 +31,7 @@ public class ScreenTests
 	}
 
 	// From the menu: two levels won, two wickets lost, then the third run out with balls left: with the streak above
-	// one, DrsCount 1 and 100 coins the out is offered for review. Waits for the offer.
+	// one, DrsCount 1 and 100 coins or a video ready the out is offered for review. Waits for the offer.
 	static void ToReview(Play play)
 	{
 		Match.Start(play);
@@ -47,7 +47,7 @@ public class ScreenTests
 			play.Do("click TapButton");
 		}
 		Match.SetOff(play, Match.Bowled(play), 0);
-		Match.Until(play, () => Shown("DRSCoinButton"));
+		Match.Until(play, () => Shown("ShowIncentivisedVideoAdd"));
 	}
 
 	[Fact]
@@ -88,6 +88,22 @@ public class ScreenTests
 			Match.Until(play, () => GST.instance.CurrentState == GST.GAME_PLAY);
 			Assert.Equal(1, GST.instance.wicketLeft);
 			Match.Bowled(play);
+		}
+	}
+
+	[Fact]
+	public void Rule_UnderAHundredCoinsTheReviewIsOfferedOnlyForTheVideo()
+	{
+		string data = Play.Returning(("DrsCount", 1), ("ObjectiveRewad_Overthrow", 0));
+		StoreInventory.GiveItem("gold_coin", 17);
+		using (var play = new Play(data))
+		{
+			ToReview(play);
+			int coins = StoreInventory.GetItemBalance("gold_coin");
+			Assert.False(Shown("DRSCoinButton"));
+			play.Do("click ShowIncentivisedVideoAdd");
+			Match.Until(play, () => Shown("NotOut"));
+			Assert.Equal(coins, StoreInventory.GetItemBalance("gold_coin"));
 		}
 	}
 

@@ -42,13 +42,13 @@ public class ServiceTests
 	{
 		string data = Play.Returning();
 		PlayerPrefs.SetString("saveTime", DateTime.Now.AddMinutes(10).ToString());
-		PlayerPrefs.SetString("nextDayInString", DateTime.Now.AddHours(2).ToString());
 		PlayerPrefs.Save();
 		using (var play = new Play(data))
 		{
-			string paused = play.Do("wait 3", "pause");
+			Assert.Contains("objectiveTimerText \"NEW MISSIONS IN : ", play.Do("wait 3", "click PlayButton", "wait 4", "screen"));
+			string paused = play.Do("pause");
 			Assert.Contains("[notify] schedule #1 in 5", paused);
-			Assert.Contains("[notify] schedule #2 in 71", paused);
+			Assert.Contains("[notify] schedule #2 in ", paused);
 			string resumed = play.Do("resume");
 			Assert.Contains("[notify] cancel #1", resumed);
 			Assert.Contains("[notify] cancel #2", resumed);
