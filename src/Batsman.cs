@@ -92,6 +92,7 @@ public class Batsman : MonoBehaviour, IBatsman
 			if (StoreInventory.GetItemBalance("dive_id") <= 0)
 				return;
 			StoreInventory.TakeItem("dive_id", 1);
+			hud.ToggleDiveButton(StoreInventory.GetItemBalance("dive_id") > 0);
 			Analytics.instance.SendEvent(AnalKeys.DiveSpent);
 		}
 		SoundControl.instance.PlayClip(SoundList.UseDive);
@@ -106,7 +107,7 @@ public class Batsman : MonoBehaviour, IBatsman
 	/// </summary>
 	public void OnShake()
 	{
-		if (!striker || bowled || !GST.instance.HasPowerShot())
+		if (!striker || bowled || GST.instance.CurrentState != GST.GAME_PLAY || !GST.instance.HasPowerShot())
 			return;
 		powerShot = true;
 		GST.instance.SetPowerShot(false);
@@ -131,6 +132,7 @@ public class Batsman : MonoBehaviour, IBatsman
 
 	IEnumerator Hit()
 	{
+		hud.ToggleDiveButton(StoreInventory.GetItemBalance("dive_id") > 0);
 		yield return null;
 		while (ball.getStatus() != "idle")
 			yield return null;

@@ -109,6 +109,9 @@ public class Fielder : MonoBehaviour, IFielder
 		}
 		else
 		{
+			// The overthrown ball is dead: the camera stops following it, as StartZooming expects.
+			if (bowl.checkOverThrow())
+				Camera.main.GetComponent<ICamera>().DontFollow();
 			bowler.Stump(direct);
 			bowl.wicketHit(ball.getPos());
 		}

@@ -121,6 +121,10 @@ public class MatchTests
 			Match.PerfectRun(play);
 			Match.Until(play, () => GST.instance.GetTotalPerfectRuns() == 1, 1);
 			Match.Until(play, () => MeterUIscript.instance.ChangeUI.transform.localScale.y == 1, 2);
+			// Held to the win board, where a shake keeps it for the next level.
+			while (GST.instance.CurrentState == GST.GAME_PLAY) Match.Runs(play);
+			Match.Until(play, () => GameObject.Find("TapButton") != null);
+			play.Do("shake", "click TapButton");
 			int printed = play.Output.Length;
 			Assert.Equal(6, Match.PowerShot(play));
 			Assert.False(GST.instance.HasPowerShot());
@@ -146,17 +150,20 @@ public class MatchTests
 	public void Job06_ASwipeWithADiveTokenDivesToTheCreaseAndSpendsIt()
 	{
 		string data = Play.Returning();
-		StoreInventory.GiveItem("dive_id", 2);
+		StoreInventory.GiveItem("dive_id", 1);
 		using (var play = new Play(data))
 		{
 			Match.Start(play);
 			Match.Bowled(play);
 			play.Do("tap");
 			Match.Until(play, () => Match.Striker.GetPositionZ() < 1.5f);
+			GameObject button = Match.Tagged<HUDControl>("HudObject").diveButton;
+			Assert.InRange(button.transform.position.x, 0, Screen.width);
 			Assert.Contains("[analytics] Dive Spent", play.Do("swipe"));
-			Assert.Equal(1, StoreInventory.GetItemBalance("dive_id"));
+			Assert.Equal(0, StoreInventory.GetItemBalance("dive_id"));
 			// 3.5 units to go: 1.75 s running, under 0.9 s diving.
 			Match.Until(play, () => Match.Score == 1, 1);
+			Assert.False(button.activeSelf);
 		}
 	}
 
@@ -197,6 +204,19 @@ public class MatchTests
 			Assert.Contains("[playgames] increment achievement ACHIEVEMENT_ID_OPPORTUNIST by 1", play.Output.Substring(printed));
 			Match.Bowled(play);
 			Assert.Equal((3, score + 1), (GST.instance.wicketLeft, Match.Score));
+		}
+	}
+
+	// The camera that followed the overthrow stops with the dead ball, so the next power shot still reaches it.
+	[Fact]
+	public void Rule_AnOverthrowThenThePowerShotInTheSameLevelScoresSix()
+	{
+		using (var play = new Play(Play.Returning(("ObjectiveRewad_Overthrow", 100), ("ObjectiveRewad_Sixes", 1))))
+		{
+			Match.Start(play);
+			Match.PerfectRun(play);
+			Match.Until(play, () => Match.Bowl.checkOverThrow());
+			Assert.Equal(6, Match.PowerShot(play));
 		}
 	}
 
