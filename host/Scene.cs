@@ -336,7 +336,8 @@ public static class Scene
 		Wire(settings.BackOver, gui.BackButton, () => back.CurrentState = 5);
 		Wire(settings.BackPlay, gui.SettingPlay, () => gui.PanelToggle(false), () => back.CurrentState = 1);
 		Btn("CreditButton", settings.transform, gui.CreditButton);
-		Btn("ResetButton", settings.transform, gui.ResetButton);
+		// A reset closes the settings the way the back button shown on the panel does.
+		Btn("ResetButton", settings.transform, gui.ResetButton, () => (settings.BackPlay.activeSelf ? settings.BackPlay : settings.BackOver).GetComponent<Button>().onClick.Invoke());
 		Btn("FeedBackButton", settings.transform, gui.FeedBackButton);
 		Btn("RateButton", settings.transform, gui.RateButton);
 		Fill(settings, null, true);

@@ -90,9 +90,12 @@ public class MenuTests
 			Assert.False(SoundControl.instance.source2.enabled);
 			Assert.Equal((1, 1, 0), (PlayerPrefs.GetInt("MuteCheckPrefs"), PlayerPrefs.GetInt("ShakeOn"), PlayerPrefs.GetInt("LeftRight")));
 
-			Assert.DoesNotContain("SettingPanel", play.Do("click ResetButton", "wait 1", "screen"));
+			string menu = play.Do("click ResetButton", "wait 6", "screen");
+			Assert.DoesNotContain("SettingPanel", menu);
+			Assert.Contains("PlayButton [PlayButton] (button)", menu);
 			Assert.Equal(0, PlayerPrefs.GetInt("TutorialDone"));
 			Assert.True(TutorialControl.instance.IsTutorial());
+			Assert.Contains("[analytics] Tutorial Started", play.Do("click PlayButton", "wait 3"));
 		}
 	}
 
