@@ -198,7 +198,7 @@ public class HUDControl : MonoBehaviour, IHUDControl
             // popup shrinks at 1.35 + 1.7 = 3.05 s. Without the banner it shrinks at 1.7 s.
             nextStart = moveInTime + delayTime / 2;
             seq.Append(NT.transform.DOLocalMoveX(0, moveInTime).SetEase(Ease.OutQuad));
-            seq.Insert(nextStart, NT.transform.DOMoveX(-Screen.width, moveInTime).SetEase(Ease.InQuad)).OnComplete(NextTargetTaxt);
+            seq.Insert(nextStart, NT.transform.DOMoveX(-Screen.width, moveInTime).SetEase(Ease.InQuad).OnComplete(NextTargetTaxt));
 
         }
         else
@@ -412,9 +412,9 @@ public class HUDControl : MonoBehaviour, IHUDControl
                 TopScore1.text = "TOP " + saveHighScore;
                 SocialName.text = "TOP SCORE " + saveHighScore;
                 // Each score band clears CheckSignIn once, and its flag key stops a repeat. A best
-                // of 26 to 49 uses "above25", for example. Bands are checked in order and only the
+                // of 26 to 50 uses "above25", for example. Bands are checked in order and only the
                 // first match runs.
-                if (PlayerPrefs.GetInt("above25", 0) == 0 && saveHighScore >= 26 && saveHighScore < 50)
+                if (PlayerPrefs.GetInt("above25", 0) == 0 && saveHighScore >= 26 && saveHighScore <= 50)
                 {
                     PlayerPrefs.SetInt("CheckSignIn", 0);
                     PlayerPrefs.Save();
@@ -422,7 +422,7 @@ public class HUDControl : MonoBehaviour, IHUDControl
                     PlayerPrefs.SetInt("above25", 1);
                     PlayerPrefs.Save();
                 }
-                else if (PlayerPrefs.GetInt("above50", 0) == 0 && saveHighScore >= 51 && saveHighScore < 100)
+                else if (PlayerPrefs.GetInt("above50", 0) == 0 && saveHighScore >= 51 && saveHighScore <= 100)
                 {
                     PlayerPrefs.SetInt("CheckSignIn", 0);
                     PlayerPrefs.Save();

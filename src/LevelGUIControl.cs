@@ -97,10 +97,12 @@ public class LevelGUIControl : MonoBehaviour, ILevelGUIControl
         TapButton.SetActive(false);
         WicketLeftText.text = GST.instance.wicketLeft.ToString();
 
-        // Each call clears the continue flag and stops pending coroutines, so a screen from an
-        // earlier call cannot finish later on top of this one.
+        // Each call clears the continue flag and stops pending coroutines and tap scheduling, so a
+        // screen from an earlier call cannot finish later on top of this one.
         _isGameContinue = false; //always set default condition
         StopAllCoroutines();
+        seq1.Kill();
+        CancelInvoke();
 
         gameObject.SetActive(true);
         switch (n)
@@ -241,7 +243,8 @@ public class LevelGUIControl : MonoBehaviour, ILevelGUIControl
         {
             WinNum.text = "" + GST.instance.GetStreak();
             WinStreaktext.SetActive(em);
-            // Sequence has already completed here, so these appends may never play.
+            // The finished sequence takes no appends, so the streak pulse plays in a new one.
+            sequOn = DOTween.Sequence();
             sequOn.Append(WinStreaktext.transform.DOScale(new Vector3(2f, 2f, 2f), 0.2f));
             sequOn.Append(WinStreaktext.transform.DOScale(new Vector3(1, 1, 1), 0.2f));
         });

@@ -146,9 +146,11 @@ public class ObjectiveScript : MonoBehaviour
 
 
         // All three objectives done means the level advances; analytics is re-armed so the new
-        // level is reported once.
+        // level is reported once. Past the last level nothing new is drawn.
         if(PlayerPrefs.GetInt("Objective1_Complete",0) == 1 && PlayerPrefs.GetInt("Objective2_Complete",0) == 1 && PlayerPrefs.GetInt("Objective3_Complete", 0) == 1)
         {
+            if (currentLevel >= Level.Length)
+                return;
             currentLevel++;
             PlayerPrefs.SetInt("Objective_currentLevel", currentLevel);
             PlayerPrefs.SetInt("Objective_SendAnalytics", 0);

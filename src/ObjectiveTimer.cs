@@ -32,16 +32,19 @@ public class ObjectiveTimer : MonoBehaviour {
 			// pause labels.
 			while (System.DateTime.Compare (nextDay, System.DateTime.Now) > 0) {
 				System.TimeSpan difference = nextDay - System.DateTime.Now;
+				int hours = (int)difference.TotalHours;
 				string timerText = string.Empty;
 				// Under one minute left, the label shows 00:01 instead of 00:00.
-				if(difference.Hours <= 0 && difference.Minutes <= 0)
+				if(hours <= 0 && difference.Minutes <= 0)
 					timerText ="00:01";
-				else if (difference.Hours < 10 && difference.Minutes < 10)
-					timerText = "0" + difference.Hours + ":0" + difference.Minutes;
+				else if (hours < 10 && difference.Minutes < 10)
+					timerText = "0" + hours + ":0" + difference.Minutes;
 				else if (difference.Minutes < 10)
-					timerText = difference.Hours + ":0" + difference.Minutes;
+					timerText = hours + ":0" + difference.Minutes;
+				else if (hours < 10)
+					timerText = "0" + hours + ":" + difference.Minutes;
 				else 
-					timerText = difference.Hours + ":" + difference.Minutes;
+					timerText = hours + ":" + difference.Minutes;
 				objectiveTimerText.text = "NEW MISSIONS IN : " + timerText;
 				pauseObjectiveTimerText.text = "NEW MISSIONS IN : " + timerText;
 				yield return null;

@@ -101,7 +101,9 @@ public class TutGUI : MonoBehaviour {
             // paused timescale, then switched back so other tweens keep normal timing.
             DOTween.defaultTimeScaleIndependent = true;
             // From() starts the coach at y=0 and moves it to its placed position, giving the
-            // slide-up entrance.
+            // slide-up entrance; the coach is put back there first, as a killed slide-out leaves it
+            // part-way.
+            Siddhu.transform.position = oldSiddhuPos;
             SidduTween = Siddhu.GetComponent<RectTransform>().DOMoveY(0, 0.5f).From();
             DOTween.defaultTimeScaleIndependent = false;
             // Sets the back-button state to 11 while the coach is shown; the slide-out of the hint

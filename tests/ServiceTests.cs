@@ -56,6 +56,17 @@ public class ServiceTests
 		}
 	}
 
+	// The missions timer counts whole days in its hours: 29 h 30 min to the deadline shows 29:30.
+	[Fact]
+	public void Rule_TheMissionsTimerCountsTheDaysInItsHours()
+	{
+		string data = Play.Returning();
+		PlayerPrefs.SetString("nextDayInString", DateTime.Now.AddHours(29).AddMinutes(30.5).ToString());
+		PlayerPrefs.Save();
+		using (var play = new Play(data))
+			Assert.Contains("objectiveTimerText \"NEW MISSIONS IN : 29:30\"", play.Do("wait 3", "click PlayButton", "wait 4", "screen"));
+	}
+
 	[Fact]
 	public void Job25_TheHundredthGameOverUnlocksMasterblaster()
 	{
