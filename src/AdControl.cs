@@ -152,8 +152,8 @@ public class AdControl : MonoBehaviour
 	{
 		AdNumCoin.SetActive(false);
 		GST.instance.ReallyShowPanel(true);
-		// With no method name, this cancels every pending Invoke on this behaviour.
-		CancelInvoke();
+		// Cancels only a repeat of this call, so RemoveCoins at 6 seconds still switches the particles off.
+		CancelInvoke("ShowPanelYo");
 	}
 	
 	private void SetupListeners()
@@ -340,6 +340,8 @@ public class AdControl : MonoBehaviour
 		
 		_isVMaxAdReady = false;
 		
+        if(vmaxPluginInterstitial != null)
+            vmaxPluginInterstitial.onDestroy();
         vmaxPluginInterstitial = new VMAXPlugin(adSpotId, VMAXPlugin.UX_INTERSTITIAL);
         vmaxPluginInterstitial.setAppOrientation(VMAXPlugin.ORIENTATION_AUTO);
         vmaxPluginInterstitial.setRequestCode(1);
@@ -359,6 +361,8 @@ public class AdControl : MonoBehaviour
 		
 		_isVMaxVideoAdReady = false;
 		
+        if(vmaxPluginInterstitial_Video != null)
+            vmaxPluginInterstitial_Video.onDestroy();
         vmaxPluginInterstitial_Video = new VMAXPlugin(adSpotId, VMAXPlugin.UX_INTERSTITIAL);
         vmaxPluginInterstitial_Video.setAppOrientation(VMAXPlugin.ORIENTATION_AUTO);
         vmaxPluginInterstitial_Video.setRequestCode(2);

@@ -71,8 +71,8 @@ public class GUIControl : MonoBehaviour {
 		storeItemControl = StoreItem.GetComponent<IStoreItemControl>();
 		screenShotControl = ScreenSht.GetComponent<IScreenShotControl>();
 
-        // Sprites from both store sheets are appended to a static list, so it outlives this
-        // component and gains a second copy each time Awake runs again.
+        // The static list outlives this component, so it is emptied before both store sheets are added.
+        list.Clear();
         list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems1"));
         list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems2"));
 	}

@@ -218,12 +218,14 @@ public class GameMenu : MonoBehaviour
         yield return new WaitForSeconds(time);
         if (Seq4 != null)
         {
-            Seq4.Kill();
+            // Completing an unfinished slide puts the menu back at its placed position first.
+            Seq4.Kill(true);
         }
         MainMenu.SetActive(true);
         // From() makes the menu slide up from 20% of the screen height below the bottom to its
         // placed position.
-        MainMenu.transform.DOMoveY(-Screen.height * 0.2f, 0.7f).From();
+        Seq4 = DOTween.Sequence();
+        Seq4.Append(MainMenu.transform.DOMoveY(-Screen.height * 0.2f, 0.7f).From());
     }
 
     void DeActive()

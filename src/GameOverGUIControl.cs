@@ -160,6 +160,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 				// Resetting ratekro means five more loads are needed before the rating prompt can
 				// return.
 				PlayerPrefs.SetInt("ratekro",0);
+				PlayerPrefs.Save();
 			}
 			else
 			if(GST.instance.GetScore()>50 && PlayerPrefs.GetInt("plus30", 0)==0)

@@ -33,12 +33,11 @@ public class GiftControl : MonoBehaviour, IGiftControl {
 			Motm.transform.position = new Vector3 (Screen.width / 2, 0f, 0f);
 			NextGift.transform.position = new Vector3 (Screen.width, NextGift.transform.position.y, 0f);
 			CoinGift.transform.position = new Vector3 (Screen.width+Screen.width/2, Screen.height/2, 0f);
-			// Both sequences must exist before killing; if the gift was never opened, mySequence2
-			// is null and neither is killed.
-			if (mySequence != null && mySequence2 != null) {
+			// Each sequence that exists is killed, so a bounce still running on an unopened gift stops too.
+			if (mySequence != null)
 				mySequence.Kill ();
+			if (mySequence2 != null)
 				mySequence2.Kill ();
-			}
 		}
 	}
 	public void SetState(int n) {

@@ -44,6 +44,13 @@ public class LeaderboardDirector : MonoBehaviour {
 		GPGManager.authenticationSucceededEvent += OnSignIn;
 	}
 
+	void OnDestroy() {
+		GPGManager.authenticationSucceededEvent -= OnSignIn;
+		GPGManager.authenticationSucceededEvent -= ActuallyShowLeaderBoard;
+		GPGManager.loadCurrentPlayerLeaderboardScoreSucceededEvent -= OnPlayerScoreLoaded;
+		GPGManager.loadScoresSucceededEvent -= OnScoresLoaded;
+	}
+
 	public void OnSignIn(string s) {
 		if (onSingIn != null) {
 			onSingIn ();

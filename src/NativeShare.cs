@@ -43,6 +43,7 @@ public class NativeShare : MonoBehaviour
             blankTexture2D.SetPixels(0, 0, (int)img.width, (int)img.height, img.GetPixels());
             blankTexture2D.Apply();
             byte[] bytes = blankTexture2D.EncodeToPNG();
+            Destroy(blankTexture2D);
 
             System.IO.File.WriteAllBytes(path, bytes);
         }

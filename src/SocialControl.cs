@@ -39,6 +39,12 @@ public class SocialControl : MonoBehaviour {
 		GooglePlayServicesListener.onReceiveLeaderboardDataSuccessEvent += ReceiveLeaderboardDataSuccess;
 	}
 
+	void OnDestroy()
+	{
+		GooglePlayServicesListener.receiveLeaderboardRankForIdEvent -= RecievedRank;
+		GooglePlayServicesListener.onReceiveLeaderboardDataSuccessEvent -= ReceiveLeaderboardDataSuccess;
+	}
+
 	void Start()
 	{
 

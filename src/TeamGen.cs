@@ -140,8 +140,7 @@ public class TeamGen : MonoBehaviour
 
     public void RestorePurchases()
     {
-        // Only the finished handler is removed later. The started handler stays attached, so each
-        // call adds another copy.
+        // Each handler removes itself when it runs, so repeated calls do not stack copies.
         StoreEvents.OnRestoreTransactionsFinished += RestoreFinished;
         StoreEvents.OnRestoreTransactionsStarted += RestoreStarted;
         SoomlaStore.RestoreTransactions();
@@ -149,6 +148,7 @@ public class TeamGen : MonoBehaviour
 
     void RestoreStarted()
     {
+        StoreEvents.OnRestoreTransactionsStarted -= RestoreStarted;
         LoadingPnl.GetComponent<LoadingControl>().ConnectIt();
         LoadingPnl.SetActive(true);
     }
@@ -197,6 +197,9 @@ public class TeamGen : MonoBehaviour
         }
         UnlockTeam = 1;
         LockedTeam = 0;
+        // The width is built up again from nothing, also when a purchase rebuilds the strip while it is shown.
+        RectTransform touch = touchRect.GetComponent<RectTransform>();
+        touch.sizeDelta = new Vector2(0, touch.sizeDelta.y);
         //destory old goup
         int childs = transform.childCount;
         // Goes backwards because Destroy only takes effect at the end of the frame, and the
@@ -257,8 +260,8 @@ public class TeamGen : MonoBehaviour
         // An item counts as centred when its world x is within deltaX of the screen middle.
         minX = Screen.width / 2 - deltaX;
         maxX = Screen.width / 2 + deltaX;
-        // DOFade works on a 0 to 1 alpha, so 255 ends at full opacity.
-        mainGuy.GetComponent<Image>().DOFade(255, .1f);
+        // DOFade works on a 0 to 1 alpha, so 1 ends at full opacity.
+        mainGuy.GetComponent<Image>().DOFade(1, .1f);
 
         if (StoreFirstSession)
         {

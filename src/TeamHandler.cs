@@ -155,13 +155,17 @@ public class TeamHandler : MonoBehaviour {
 		levelGUI.SetFieldName (temp, currentBattingTeam);
 	}
 
+	IEnumerator unload;
+
 	/// <summary>
-	/// Restarting by name cancels a pending unload, so repeated calls end in one unload 2 s after
-	/// the last call.
+	/// Stopping the pending unload first means repeated calls end in one unload 2 s after the last
+	/// call.
 	/// </summary>
 	public void ClearMemory() {
-		StopCoroutine ("ActuallyUnload");
-		StartCoroutine (ActuallyUnload ());
+		if (unload != null)
+			StopCoroutine (unload);
+		unload = ActuallyUnload ();
+		StartCoroutine (unload);
 	}
 
 	IEnumerator ActuallyUnload() {
@@ -590,7 +594,7 @@ public class TeamHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Defaults on first run: batting 2 (BANGLADESH), fielding and old batting 3 (KRI).
+	/// Defaults on first run: batting and old batting 2 (BANGLADESH), fielding 3 (KRI).
 	/// </summary>
 	public SpacialPackID GetStoredBatsmen () {
 		int c = PlayerPrefs.GetInt ("currentBattingTeam", 2);
@@ -603,7 +607,7 @@ public class TeamHandler : MonoBehaviour {
 	}
 
 	public SpacialPackID GetOldTeamBatsmen () {
-		int c = PlayerPrefs.GetInt ("currentOldBattingTeam", 3);
+		int c = PlayerPrefs.GetInt ("currentOldBattingTeam", 2);
 		return GetBatsmenTeamId (c);
 	}
 

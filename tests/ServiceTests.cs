@@ -1,6 +1,7 @@
 // Jobs 15, 24, 25, 26, 28 and 29 (video coins, reminders, achievements, leaderboard, interstitials, analytics), played
 // through the start's scene, and the ad rule they rest on.
 using System;
+using System.Text.RegularExpressions;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,7 +31,10 @@ public class ServiceTests
 			Assert.Contains("[ad] showing VMAX_VIDEO_ADSPOT_ID", play.Do("click VideoButton", "wait 2"));
 			Assert.Equal(20, StoreInventory.GetItemBalance("gold_coin"));
 			Assert.NotNull(GameObject.Find("AdNumCoin"));
-			play.Do("wait 10", "click VideoButton", "wait 0.5");
+			// The panel comes back at about 4 s, and the coin particles are switched off at 6 s.
+			int particles = Regex.Matches(play.Do("wait 3", "screen"), @"CoinParticale\(Clone\)").Count;
+			Assert.True(Regex.Matches(play.Do("wait 3", "screen"), @"CoinParticale\(Clone\)").Count < particles);
+			play.Do("wait 4", "click VideoButton", "wait 0.5");
 			Assert.Equal("PLEASE TRY AGAIN LATER", GameObject.Find("UpDownText").GetComponent<Text>().text);
 			play.Do("wait 3");
 			Assert.Equal(20, StoreInventory.GetItemBalance("gold_coin"));

@@ -40,6 +40,21 @@ public class StoreTests
 		}
 	}
 
+	// The free gift closed by its back button before it is opened stops bouncing where the panel put it.
+	[Fact]
+	public void Rule_AFreeGiftClosedUnopenedStopsBouncing()
+	{
+		using (var play = new Play(Play.Returning()))
+		{
+			Chase.ToGameOver(play);
+			play.Do("click PrizeButton", "wait 3");
+			Transform gift = GameObject.Find("FreeGift").transform;
+			GameObject.FindGameObjectWithTag("GUI").GetComponent<GUIControl>().BackGiftButton();
+			play.Do("wait 1");
+			Assert.Equal(UnityEngine.Screen.height, gift.position.y);
+		}
+	}
+
 	[Fact]
 	public void Job16_ATeamAndADivePackBoughtWithCoinsAreKeptAndTheTeamIsPicked()
 	{
@@ -65,6 +80,8 @@ public class StoreTests
 			Assert.Equal("PICK", TextOf("coinButtonText"));
 			Assert.Contains("[analytics] Selected Team:GHA", play.Do("click coinButton", "wait 1"));
 			Assert.Equal(SpacialPackID.GHA, TeamHandler.instance.currentBattingTeam);
+			// No team batted before: the second batsman keeps the default team's (BANGLADESH) artwork.
+			Assert.Equal(Resources.LoadAll<Sprite>("Teams/sheetBN1"), TeamHandler.instance.getOldBatsmenList());
 			Assert.Equal(50, StoreInventory.GetItemBalance("gold_coin"));
 		}
 	}
@@ -143,6 +160,21 @@ public class StoreTests
 			Assert.Equal(200, StoreInventory.GetItemBalance("gold_coin"));
 			play.Do("click StoreItemBack", "wait 1");
 			Assert.DoesNotContain("[removeAds]", play.Screen());
+		}
+	}
+
+	// Back pressed while a paid coin pack is answered: the store strip opens again as wide and placed as before.
+	[Fact]
+	public void Rule_AStripRebuiltByAPurchaseWhileClosedKeepsItsWidth()
+	{
+		using (var play = new Play(Play.Returning()))
+		{
+			SoomlaStore.BillingPays = true;
+			play.Do("wait 3", "click StoreButton", "wait 2");
+			RectTransform strip = GameObject.Find("TeamGen").GetComponent<TeamGen>().touchRect.GetComponent<RectTransform>();
+			var opened = (strip.sizeDelta.x, strip.localPosition.x);
+			play.Do("swipe -1300 0", "wait 1", "click buyButton", "back", "wait 1", "click StoreItemBack", "wait 1");
+			Assert.Equal(opened, (strip.sizeDelta.x, strip.localPosition.x));
 		}
 	}
 }

@@ -71,5 +71,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time });
 
 		public void CancelInvoke() => Engine.invokes.RemoveAll(invocation => (object)invocation.owner == this);
+
+		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(invocation => (object)invocation.owner == this && invocation.method == methodName);
 	}
 }
