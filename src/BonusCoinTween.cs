@@ -23,9 +23,9 @@ public class BonusCoinTween : MonoBehaviour
             seq.Kill();
 
         seq = DOTween.Sequence();
-        // DOFade takes alpha in 0..1, so 255 fades to full opacity just like 1 would.
-        seq.Append(transform.gameObject.GetComponent<Text>().DOFade(255, 0.2f));
-        seq.Join(coin.DOFade(255, 0.2f));
+        // DOFade takes alpha in 0..1.
+        seq.Append(transform.gameObject.GetComponent<Text>().DOFade(1, 0.2f));
+        seq.Join(coin.DOFade(1, 0.2f));
         seq.Join(transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.2f));
         seq.AppendInterval(1f);
         seq.Append(transform.gameObject.GetComponent<Text>().DOFade(0, 0.2f));

@@ -24,7 +24,7 @@ public class BonusStreak : MonoBehaviour
     {
         transform.localScale = new Vector3(1, 1, 1);
         // Resets the alpha for the next enable, as OnDisable may interrupt the fade-out.
-        transform.gameObject.GetComponent<Text>().DOFade(255, 0.1f);
+        transform.gameObject.GetComponent<Text>().DOFade(1, 0.1f);
         seq.Kill();
     }
 

@@ -260,6 +260,11 @@ public class Bowl : MonoBehaviour
     /// </summary>
     public bool bowl(float runs, float leeway)
     {
+        if(!willBowl)
+        {
+            return false;
+        }
+
         isOverThrow = false;
         
 
@@ -284,11 +289,6 @@ public class Bowl : MonoBehaviour
 
         // The tutorial may overwrite the time before it drives fielder choice and ball timing.
         TutorialControl.instance.BallThrown(ref time);
-
-        if(!willBowl)
-        {
-            return false;
-        }
 
         ball.setPos(bowlerPos);
         ball.SetDirectHit(false);

@@ -19,6 +19,8 @@ public class BowlerAnimation : MonoBehaviour, IAnimatable
     /// </summary>
     private static Sprite[] list;
 
+    private Sprite[] searched;
+
     public string currentSprite;
 
     private string oldName = string.Empty;
@@ -89,9 +91,9 @@ public class BowlerAnimation : MonoBehaviour, IAnimatable
 
       void Update()
      {
-        // The list is searched only when the requested name changes; otherwise the cached sprite
-        // is reapplied every frame, overriding sprite changes from the Animator.
-        if (list != null && oldName != currentSprite)
+        // The list is searched only when the requested name or the shared list changes; otherwise
+        // the cached sprite is reapplied every frame, overriding sprite changes from the Animator.
+        if (list != null && (oldName != currentSprite || searched != list))
         {
             for (int i = 0; i < list.Length; i++)
             {
@@ -105,6 +107,7 @@ public class BowlerAnimation : MonoBehaviour, IAnimatable
             // Recorded even when no sprite matched, so a missing name is not searched again and
             // the last found sprite stays.
             oldName = currentSprite;
+            searched = list;
         }
         else
         {

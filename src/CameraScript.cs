@@ -184,11 +184,11 @@ public class CameraScript : MonoBehaviour, ICamera
 			// stop the view leaving the field.
 			float offsetx = Mathf.Abs(v.y*Mathf.Tan(Mathf.Deg2Rad*angle));
 			if(!_overthrowfollow){
-				if(transform.position.x + offsetx < fieldHalfWidth && transform.position.z + offsetx < fieldHalfHeight)
+				if(Mathf.Abs(transform.position.x) + offsetx < fieldHalfWidth && Mathf.Abs(transform.position.z) + offsetx < fieldHalfHeight)
 					transform.position = v;
 			}
 			else{
-				if(transform.position.x + offsetx < fieldHalfWidth && transform.position.z + offsetx < fieldHalfHeight)
+				if(Mathf.Abs(transform.position.x) + offsetx < fieldHalfWidth && Mathf.Abs(transform.position.z) + offsetx < fieldHalfHeight)
 					transform.position = Vector3.Slerp(transform.position, v, 3.0f * Time.deltaTime);
 			}
 				

@@ -10,6 +10,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
 	GameObject coin;
 	GameObject powerup;
 	IBatsman b1;
+	IEnumerator pending;
 
 	public float[] probabilites = new float[0];
 	public float[] diveProbs = new float[0];
@@ -35,11 +36,11 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
 		}
 
 		// Stops a pending spawn so only the latest delivery's coin appears.
-		StopCoroutine("PlaceCoin");
-		StopCoroutine("PlacePowerUp");
+		if(pending != null)
+			StopCoroutine(pending);
 		if(n < 0)
 		{
-			StartCoroutine(PlacePowerUp());	
+			StartCoroutine(pending = PlacePowerUp());	
 		}else
 		{
 			float prob = probabilites[n];
@@ -49,9 +50,9 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
 				float diveSpawn = Random.Range(0f,1f);
 				// diveProbs must be at least as long as probabilites, or this index fails.
 				if(diveSpawn < diveProbs[n] && !TutorialControl.instance.IsTutorial())
-					StartCoroutine(PlacePowerUp());
+					StartCoroutine(pending = PlacePowerUp());
 				else
-					StartCoroutine(PlaceCoin());
+					StartCoroutine(pending = PlaceCoin());
 			}
 		}
 		return ;
@@ -59,7 +60,8 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
 
 	public void ResetCoins()
 	{
-		StopCoroutine("PlaceCoin");
+		if(pending != null)
+			StopCoroutine(pending);
 		// Iterates backwards since killed children leave the hierarchy.
 		for (int i = transform.childCount-1; i>=0; i--)
 		{

@@ -111,7 +111,7 @@ public class GST : MonoBehaviour {
 		if (_swipe == 1)
 			BatsmanInput.ToggleGlobalSwipe(true);
 		else
-			BatsmanInput.ToggleGlobalSwipe(true);
+			BatsmanInput.ToggleGlobalSwipe(false);
 	}
 
 	public const int GAME_START = 1,
@@ -680,24 +680,23 @@ public class GST : MonoBehaviour {
 
 		// Example: level 1 with slope 1.5 becomes 2.5, and the (int) cast makes it 2, which meets
 		// the first cap of 2. On reaching the cap the level is clamped to it until qrCount reaches
-		// qrList[currentQRNo].
+		// qrList[currentQRNo]; then the cap rises and the level drops back to climb again.
 		currentLevel += slopeList[currentSlopeNo];
 		if ((int)currentLevel >= maxLevelList[currentMaxNo]) {
 			
 			qrCount++;
 			if (qrCount >= qrList[currentQRNo]) {
 				
-				// currentMaxNo is clamped to the last entry, so after the final cap the level is
-				// held at 7 while qrCount keeps growing.
+				// currentMaxNo is clamped to the last entry, so after the final cap the level
+				// keeps climbing back to 7.
 				currentMaxNo++;
 				if (currentMaxNo >= maxLevelList.Length) {
 					currentMaxNo = maxLevelList.Length - 1;
 				} 
 				
 				resetLevels();
-			}
-
-			currentLevel = maxLevelList[currentMaxNo];
+			} else
+				currentLevel = maxLevelList[currentMaxNo];
 
 		}
 
@@ -720,6 +719,7 @@ public class GST : MonoBehaviour {
 		}
 		
 		happyness = 0;
+		qrCount = 0;
 		currentLevel = dropsTo[currentDropTo];
 	}
 #endregion

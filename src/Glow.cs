@@ -8,6 +8,8 @@ public class Glow : MonoBehaviour, IGlowable {
 	public float startOpacity = 0.8f;
 	Tweener t1;
 	Tweener t2;
+	Sequence s1;
+	Sequence s2;
 	private Material rend1;
 	private Material rend2;
 	GameObject g1;
@@ -34,6 +36,9 @@ public class Glow : MonoBehaviour, IGlowable {
 		if (fadeTime > -1f) {
 			f = fadeTime;
 		}
+		// A running fade-out ends first, so its Reset cannot clear the new color.
+		s1.Kill (true);
+		s2.Kill (true);
 		rend1.SetColor ("_Color", new Color (r, g, b, startOpacity));
 		rend2.SetColor ("_Color", new Color (r, g, b, startOpacity));
 		// Old alpha tweens are killed first, or they would keep pulling the new color to zero.
@@ -57,10 +62,10 @@ public class Glow : MonoBehaviour, IGlowable {
 		// Grows the glow to 1.5 times its current scale while it fades out.
 		Vector3 v = new Vector3 (g1.transform.localScale.x + g1.transform.localScale.x*ran, g1.transform.localScale.y + g1.transform.localScale.y*ran, g1.transform.localScale.z + g1.transform.localScale.z*ran);
 		float t = 0.4f;
-		Sequence s1 = DOTween.Sequence();
+		s1 = DOTween.Sequence();
 		s1.Append (g1.transform.DOScale (v, t));
 		s1.Join (DOTween.ToAlpha (()=>rend1.GetColor ("_Color"), x=>rend1.SetColor("_Color",x),0,t).SetEase(Ease.OutExpo));
-		Sequence s2 = DOTween.Sequence();
+		s2 = DOTween.Sequence();
 		s2.Append (g2.transform.DOScale (v, t));
 		s2.Join (DOTween.ToAlpha (()=>rend2.GetColor ("_Color"), x=>rend2.SetColor("_Color",x),0,t).SetEase(Ease.OutExpo));
 		// Only s2 calls Reset, which restores both glows because both sequences last the same 0.4

@@ -117,7 +117,7 @@ public class LevelGenerator : MonoBehaviour {
         // The tutorial may override the ball count, target and extras before the plan is drawn.
         TutorialControl.instance.MakingOver(ref balls, ref targetScore, ref extras);
 
-        int[] array = randomList(balls,(int)targetScore+extraRuns);
+        int[] array = randomList(balls,(int)targetScore+extras);
 
         totalRunsRequired = (int)targetScore;
         for (int i = 0; i < array.Length; i++)
@@ -252,7 +252,7 @@ public class LevelGenerator : MonoBehaviour {
                 return;
             }
             /**********/
-            float newAveRunsNeeded = (totalRunsRequired - currentRuns) / (totalBalls - currentBall);
+            float newAveRunsNeeded = (float)(totalRunsRequired - currentRuns) / (totalBalls - currentBall);
             int runByPlayer = runsTaken[currentBall - 1];
             float runGeneratedPrev = runs[currentBall - 1];
             /*If this is not giveup ball, or if willow tapper tapped early..

@@ -9,7 +9,7 @@ public class StumpAnim : MonoBehaviour
 	Animator Stump1;
 	Animator Stump2;
 
-	int currentState;
+	int currentState, currentState1;
 
 	// Use this for initialization
 	void Start () 
@@ -22,8 +22,7 @@ public class StumpAnim : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Both stumps share currentState, so a value set on one animator blocks the same value on the
-	/// other.
+	/// Each stump keeps its own state: setState drives the first, setState1 the second.
 	/// </summary>
 	public bool setState (int st)
 	{
@@ -42,10 +41,10 @@ public class StumpAnim : MonoBehaviour
 
 	public bool setState1 (int st)
 	{
-		if(st!=currentState && Stump2!=null)
+		if(st!=currentState1 && Stump2!=null)
 		{
 			Stump2.SetInteger ("setState", st);
-			currentState=st;
+			currentState1=st;
 			
 			return true;
 		}

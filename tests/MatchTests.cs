@@ -112,6 +112,26 @@ public class MatchTests
 		}
 	}
 
+	// The level climbs to its cap of 2, held there until the third match at the cap drops it back to climb (here at the
+	// 1.5 slope) to the raised cap of 5, where it is held again.
+	[Fact]
+	public void Rule_TheLevelHeldAtItsCapDropsBackAndClimbsToTheRaisedCap()
+	{
+		using (var play = new Play(Play.Returning(("ObjectiveRewad_Overthrow", 0)), 2))
+		{
+			Match.Start(play);
+			for (int level = 0; level < 8; level++)
+			{
+				while (GST.instance.CurrentState == GST.GAME_PLAY) Match.Runs(play);
+				if (GST.instance.CurrentState != GST.GAME_WON) break;
+				Match.Until(play, () => GameObject.Find("TapButton") != null);
+				play.Do("click TapButton");
+			}
+			var started = Regex.Matches(play.Output, "Match Started:([\\d.]+)");
+			Assert.Equal("0 1 2 2 0 1.5 3 4.5 5", string.Join(" ", System.Linq.Enumerable.Select(started, m => m.Groups[1].Value)));
+		}
+	}
+
 	[Fact]
 	public void Job05_APerfectRunFillsTheMeterAndThePowerShotScoresSix()
 	{
@@ -167,6 +187,23 @@ public class MatchTests
 		}
 	}
 
+	// Swipe saved off: a swipe while running neither dives nor spends the token.
+	[Fact]
+	public void Rule_SwipeSavedOffDoesNotDive()
+	{
+		string data = Play.Returning(("Swipe", 0));
+		StoreInventory.GiveItem("dive_id", 1);
+		using (var play = new Play(data))
+		{
+			Match.Start(play);
+			Match.Bowled(play);
+			play.Do("tap");
+			Match.Until(play, () => Match.Striker.GetPositionZ() < 1.5f);
+			Assert.DoesNotContain("Dive", play.Do("swipe"));
+			Assert.Equal(1, StoreInventory.GetItemBalance("dive_id"));
+		}
+	}
+
 	[Fact]
 	public void Job07_RunningOverAPickUpCollectsItAndItFadesAway()
 	{
@@ -184,6 +221,20 @@ public class MatchTests
 			Match.Until(play, () => StoreInventory.GetItemBalance(item) == 1, 1);
 			Assert.False(pickUp.GetComponent<BoxCollider>().enabled);
 			Match.Until(play, () => pickUp == null, 1);
+		}
+	}
+
+	// A pick-up still due when the throw ends the delivery (a run made just before it) never appears.
+	[Fact]
+	public void Rule_APickUpDueAsTheDeliveryEndsDoesNotAppear()
+	{
+		using (var play = new Play(Play.Returning(("ObjectiveRewad_Overthrow", 0))))
+		{
+			Match.Start(play);
+			Transform spawner = Match.Tagged<CoinSpawner>("CoinSpawner").transform;
+			Match.Runs(play);
+			Match.Bowled(play);
+			Assert.Equal(0, spawner.childCount);
 		}
 	}
 

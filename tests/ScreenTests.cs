@@ -31,7 +31,8 @@ public class ScreenTests
 	}
 
 	// From the menu: two levels won, two wickets lost, then the third run out with balls left: with the streak above
-	// one, DrsCount 1 and 100 coins or a video ready the out is offered for review. Waits for the offer.
+	// one, DrsCount 1 and 100 coins or a video ready the out is offered for review (seed 5: that level has over three
+	// balls). Waits for the offer.
 	static void ToReview(Play play)
 	{
 		Match.Start(play);
@@ -77,7 +78,7 @@ public class ScreenTests
 	{
 		string data = Play.Returning(("DrsCount", 1), ("ObjectiveRewad_Overthrow", 0));
 		StoreInventory.GiveItem("gold_coin", 100);
-		using (var play = new Play(data))
+		using (var play = new Play(data, 5))
 		{
 			ToReview(play);
 			int coins = StoreInventory.GetItemBalance("gold_coin");
@@ -96,7 +97,7 @@ public class ScreenTests
 	{
 		string data = Play.Returning(("DrsCount", 1), ("ObjectiveRewad_Overthrow", 0));
 		StoreInventory.GiveItem("gold_coin", 17);
-		using (var play = new Play(data))
+		using (var play = new Play(data, 5))
 		{
 			ToReview(play);
 			int coins = StoreInventory.GetItemBalance("gold_coin");
@@ -131,7 +132,7 @@ public class ScreenTests
 	[Fact]
 	public void Job23_PlayMovesTheMissionsAndThreeMetGiveTheirReward()
 	{
-		using (var play = new Play(Play.Returning(("ObjectiveRewad_Sixes", 1))))
+		using (var play = new Play(Play.Returning(("ObjectiveRewad_Sixes", 1)), 5))
 		{
 			play.Do("wait 3", "click PlayButton", "wait 4");
 			Assert.Equal(("HIT 1 SIXES  0/1", "WIN 1 MATCHES  0/1", "SCORE 10 RUNS IN A GAME  0/10"), Missions());
@@ -193,7 +194,7 @@ public class ScreenTests
 	{
 		string data = Play.Returning(("DrsCount", 1), ("ObjectiveRewad_Overthrow", 0));
 		StoreInventory.GiveItem("gold_coin", 100);
-		using (var play = new Play(data))
+		using (var play = new Play(data, 5))
 		{
 			ToReview(play);
 			int coins = StoreInventory.GetItemBalance("gold_coin");
