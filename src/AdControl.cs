@@ -116,10 +116,9 @@ public class AdControl : MonoBehaviour
 	//REWARD FOR SEEING A VIDEO AD
 	void SeenAd()
 	{
-		// The tutorial game gives no coins.
-		if(AndroidBackButton.instance.CurrentState == ControlState.TUTORIALGAME)
+		// A video watched while the review panel is up pays for the review, not in coins.
+		if(AndroidBackButton.instance.CurrentState == AndroidBackButton.THIRD_UMPIRE)
 		{
-			// No reward in the tutorial game
 			GST.instance.DRS();
 			return;
 		}

@@ -33,20 +33,6 @@ public class AndroidBackButton : MonoBehaviour
     public const int THIRD_UMPIRE = 15;
 	public const int GAME_PLAY_CREDITS = 16;
 
-    /// <summary>
-    /// The states settings and share are opened from and return to: the menu side (main menu, or
-    /// credits opened from its settings) and the game-over side (game over, or its credits).
-    /// </summary>
-    public static class BackStates
-    {
-        public const int PlayDive = MAIN_MENU;
-        public const int PlayDiveSetting = SETTING_PLAY;
-        public const int NoAdsDevedSetting = GAME_PLAY_CREDITS;
-        public const int OverDiveSecret = GAME_OVER;
-        public const int OverDiveSecretSetting = SETTING_OVER;
-        public const int OverDiveMidtro = CREDITS;
-    }
-
     public GameObject SharePanel;
 	public GameObject DRS;
     #endregion

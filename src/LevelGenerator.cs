@@ -365,7 +365,7 @@ public class LevelGenerator : MonoBehaviour {
     public void ThrowBall(){
 
         // Bowls only while fielding and while planned balls remain.
-        if (GST.instance.CurrentState == (int)GameState.FIELDING && currentBall < runs.Count)
+        if (GST.instance.CurrentState == GST.GAME_PLAY && currentBall < runs.Count)
         {
             
             float thrw = runs[currentBall];
@@ -398,7 +398,7 @@ public class LevelGenerator : MonoBehaviour {
         PlayerPrefs.Save();
         PlayerPrefs.SetInt("drsDecision", 0);
         PlayerPrefs.Save();
-        GST.instance.CurrentState = (int)GameState.GAME_LOSE;
+        GST.instance.CurrentState = GST.GAME_OVER;
 
         if (outHoGaya){
             Analytics.instance.SendEvent(AnalKeys.GotOutOn, runs[currentBall-1]);
@@ -451,7 +451,7 @@ public class LevelGenerator : MonoBehaviour {
         b2.SetAnimState(19);
         b1.StopRunning();
         b2.StopRunning();
-        GST.instance.CurrentState = (int)GameState.GAME_WIN;
+        GST.instance.CurrentState = GST.GAME_WON;
     }
 
     /// <summary>

@@ -117,9 +117,9 @@ void ExitAnimation()
 
 			gameObject.SetActive(false);
 			rect.pivot = new Vector2(0.5f,0.5f);
-			// Only from the PlayDive state are the main menu buttons brought back that
+			// Only from the MAIN_MENU state are the main menu buttons brought back that
 			// PlaySetting(true) hid.
-			if(AndroidBackButton.instance.CurrentState == AndroidBackButton.BackStates.PlayDive)
+			if(AndroidBackButton.instance.CurrentState == AndroidBackButton.MAIN_MENU)
 			{
 						Cd.SetActive(true);
 						StoreButton.SetActive(true);
@@ -140,25 +140,25 @@ void ExitAnimation()
 		BackOver.SetActive(false);
 		BackPlay.SetActive(false);
 
-		if(AndroidBackButton.instance.CurrentState == AndroidBackButton.BackStates.PlayDive)
+		if(AndroidBackButton.instance.CurrentState == AndroidBackButton.MAIN_MENU)
 		{
 			BackPlay.SetActive(true);
-			AndroidBackButton.instance.CurrentState = AndroidBackButton.BackStates.PlayDiveSetting;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_PLAY;
 		}
-		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.BackStates.OverDiveSecret)
+		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.GAME_OVER)
 		{
 			BackOver.SetActive(true);
-			AndroidBackButton.instance.CurrentState = AndroidBackButton.BackStates.OverDiveSecretSetting;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_OVER;
 		}
-		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.BackStates.OverDiveMidtro)
+		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.CREDITS)
 		{
 			BackOver.SetActive(true);
-			AndroidBackButton.instance.CurrentState = AndroidBackButton.BackStates.OverDiveSecretSetting;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_OVER;
 		}
-		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.BackStates.NoAdsDevedSetting)
+		else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.GAME_PLAY_CREDITS)
 		{
 			BackPlay.SetActive(true);
-			AndroidBackButton.instance.CurrentState = AndroidBackButton.BackStates.PlayDiveSetting;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_PLAY;
 		}
 
 		rect = gameObject.GetComponent<RectTransform>();

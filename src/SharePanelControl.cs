@@ -30,7 +30,7 @@ public class SharePanelControl : MonoBehaviour {
 
 	public void CloseButton()
 	{
-		AndroidBackButton.instance.CurrentState = AndroidBackButton.BackStates.OverDiveSecret;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
 		gameObject.SetActive(false);
 	}
 }

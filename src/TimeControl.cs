@@ -125,12 +125,12 @@ public class TimeControl : MonoBehaviour
 
 
     /// <summary>
-    /// Speed multiplier used only in the WICKET state, rising in steps with the streak: under 15
+    /// Speed multiplier used only in the play state, rising in steps with the streak: under 15
     /// gives 1, 15–24 gives 1.1, up to 1.3 at 61 or more.
     /// </summary>
     public float NewTimeScale()
     {
-        if (GST.instance.CurrentState == (int)States.WICKET)
+        if (GST.instance.CurrentState == GST.GAME_PLAY)
         {
 
             if (GST.instance.GetStreak() >= 15 && GST.instance.GetStreak() < 25)
