@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the bowler through run-up, delivery, wicket standing and stumping; a wide is forced if
-/// state 3 persists five seconds after release.
+/// GAME_PLAY persists five seconds after release.
 /// </summary>
 public class BowlerControl : MonoBehaviour, IStumper, IBowler
 {
@@ -44,14 +44,14 @@ public class BowlerControl : MonoBehaviour, IStumper, IBowler
 	// Update is called once per frame
 	void Update ()
 	{
-		// Only fires while the game state is still 3; any later state cancels the wide timeout.
-		if(ForceBowl && GST.instance.CurrentState == 3 && Time.time > ForceBowlTime)
+		// Only fires while the game state is still GAME_PLAY; any later state cancels the wide timeout.
+		if(ForceBowl && GST.instance.CurrentState == GST.GAME_PLAY && Time.time > ForceBowlTime)
 			DoForceBowling();
 	}
 
 	public void StartBowling()
 	{
-		if(GST.instance.CurrentState != 3 )
+		if(GST.instance.CurrentState != GST.GAME_PLAY )
 			return ;
 		animationControl.SetScale(1f, 1f);
 		animationControl.SetState(6);

@@ -123,8 +123,8 @@ public class CameraScript : MonoBehaviour, ICamera
 		_overthrowfollow = false;
 		TutorialControl.instance.CameraZoomedToPitch();
 
-		// Only starts the next delivery when the game state is 3.
-		if(GST.instance.CurrentState != 3)
+		// Only starts the next delivery when the game state is GAME_PLAY.
+		if(GST.instance.CurrentState != GST.GAME_PLAY)
 			return;
 		Invoke("StartBALL", 0.1f);
 		return ;
