@@ -166,20 +166,20 @@ public class CameraScript : MonoBehaviour, ICamera
 		movementControl.RotateTo(new Vector3(85f, 0, 0));
 	}
 
-	public void MoveCamera(Vector3 cam)
+	public void MoveCamera(Vector3 ballPos)
 	{
 		
 		if(state == "follow")
 		{
 			// The height tracks the farthest the ball has gone from the origin, so the camera
 			// never drops back mid-shot.
-			dist = Vector3.Distance(cam, Vector3.zero);
+			dist = Vector3.Distance(ballPos, Vector3.zero);
 			if(maxY<dist)
 				maxY = dist;
 			
 			// Sits halfway towards the ball and rises with its sideways distance, e.g. ball at
 			// (12,0,6), maxY 13.4 gives x 6 and y 13.4 plus initial y plus 2.
-			Vector3 v = new Vector3( cam.x/2, maxY+initialPosition.y+Mathf.Abs(cam.x/6), cam.z/2 + initialPosition.z);
+			Vector3 v = new Vector3( ballPos.x/2, maxY+initialPosition.y+Mathf.Abs(ballPos.x/6), ballPos.z/2 + initialPosition.z);
 			// Half the field of view times height approximates the visible half width, used to
 			// stop the view leaving the field.
 			float offsetx = Mathf.Abs(v.y*Mathf.Tan(Mathf.Deg2Rad*angle));
