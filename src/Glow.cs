@@ -58,9 +58,9 @@ public class Glow : MonoBehaviour, IGlowable {
 		// Called from Start before StartGlow has ever run, so t1 and t2 may still be null here.
 		t1.Kill ();
 		t2.Kill ();
-		float ran = 0.5f;
+		float growth = 0.5f;
 		// Grows the glow to 1.5 times its current scale while it fades out.
-		Vector3 v = new Vector3 (g1.transform.localScale.x + g1.transform.localScale.x*ran, g1.transform.localScale.y + g1.transform.localScale.y*ran, g1.transform.localScale.z + g1.transform.localScale.z*ran);
+		Vector3 v = new Vector3 (g1.transform.localScale.x + g1.transform.localScale.x*growth, g1.transform.localScale.y + g1.transform.localScale.y*growth, g1.transform.localScale.z + g1.transform.localScale.z*growth);
 		float t = 0.4f;
 		s1 = DOTween.Sequence();
 		s1.Append (g1.transform.DOScale (v, t));
