@@ -334,14 +334,14 @@ public class Bowl : MonoBehaviour
 
         // The index is drawn from the original list, so when that list is empty it is 0 and the
         // fallback list must not be empty.
-        int tot = Random.Range(0, list.Count);
+        int fielderIndex = Random.Range(0, list.Count);
 
         if (list.Count == 0)
         {
             list = fieldList.upperLeftFielderList;
         }
 
-        p = list[tot];
+        p = list[fielderIndex];
 
         bool shortLength = false;
 
