@@ -125,28 +125,28 @@ public class GST : MonoBehaviour {
 
 	void SwitchState(int curr) {
 		switch (curr) {
-			case 1:
+			case GAME_START:
 				Main_Menu();
 				break;
-			case 2:
+			case GAME_LEVEL:
 				GameLevel();
 				break;
-			case 3:
+			case GAME_PLAY:
 				GamePlay();
 				break;
-			case 4:
+			case GAME_PAUSE:
 				GamePause();
 				break;
-			case 5:
+			case GAME_OVER:
 				GameOver();
 				break;
-			case 6:
+			case GAME_WON:
 				GameWon();
 				break;
-			case 7:
+			case GAME_THIRD_UMPIRE_NOT_OUT:
 				StartCoroutine(ThirdUmpireNotOut());
 				break;
-			case 8:
+			case GAME_THIRD_UMPIRE_OUT:
 				StartCoroutine(ThirdUmpireOut());
 				break;
 		}
@@ -154,7 +154,7 @@ public class GST : MonoBehaviour {
 
 	void Main_Menu() {
 
-		AndroidBackButton.instance.CurrentState = 1;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
 
 		_firstGame = true;
 		_gameWon = false;
@@ -334,7 +334,7 @@ public class GST : MonoBehaviour {
 			
 		Time.timeScale = TimeControl.instance.NewTimeScale();
 
-		AndroidBackButton.instance.CurrentState = 4;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
 
 		AdControl.instance.RequestInterstitial();
 		TutorialControl.instance.PlayState();
@@ -396,7 +396,7 @@ public class GST : MonoBehaviour {
 
 			Time.timeScale = TimeControl.instance.NewTimeScale();
 			
-			AndroidBackButton.instance.CurrentState = 11;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
 
 			PlayerPrefs.SetInt("DrsCount", 1);
 			PlayerPrefs.SetInt("SeenAVideo", 0);
@@ -640,7 +640,7 @@ public class GST : MonoBehaviour {
 	}
 	
 	void StartNewLevel() {
-		CurrentState = 2;
+		CurrentState = GAME_LEVEL;
 	}
 
 	public void ShowPanel() {

@@ -108,7 +108,7 @@ public class TutGUI : MonoBehaviour {
             DOTween.defaultTimeScaleIndependent = false;
             // Sets the back-button state to 11 while the coach is shown; the slide-out of the hint
             // sets it back to 1 or 4.
-            AndroidBackButton.instance.CurrentState = 11;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
         }
         else
         {
@@ -500,7 +500,7 @@ public class TutGUI : MonoBehaviour {
             DOTween.defaultTimeScaleIndependent = true;
             tutTweener = tutTexts.transform.DOMoveX(Screen.width, 0.5f).From();
             DOTween.defaultTimeScaleIndependent = false;
-            AndroidBackButton.instance.CurrentState = 11;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
 
         }
         else
@@ -516,11 +516,11 @@ public class TutGUI : MonoBehaviour {
                 // 1, any other to 4.
                 if(tutTexts.GetComponent<Image>().sprite == tutText11)
                 {
-                    AndroidBackButton.instance.CurrentState = 1;
+                    AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
                 }
                 else
                 {
-                    AndroidBackButton.instance.CurrentState = 4;
+                    AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
                 }
             });
             DOTween.defaultTimeScaleIndependent = false;
