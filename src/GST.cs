@@ -655,7 +655,7 @@ public class GST : MonoBehaviour {
 		 // Each call adds the reciprocal of the ball count, so redrawing every over of a 5-ball
 		 // level adds 0.2 each time; CalculateLevel compares the sum against the threshold fields
 		 // and then resets it to zero. A zero ball count gives infinity here.
-		 redraws += 1f / (float)balls;
+		 redraws += 1f / balls;
 
 	}
 
@@ -788,7 +788,7 @@ public class GST : MonoBehaviour {
 
 	#region GAME OVER FUNTIONS
 	public void redrawnOver(float balls) {
-		redraws += 1f / (float)balls;
+		redraws += 1f / balls;
 	}
 	#endregion
 
