@@ -26,7 +26,7 @@ public class LevelGenerator : MonoBehaviour {
         hudControl = GameObject.FindGameObjectWithTag ("HudObject").GetComponent<IHUDControl> ();
     }
 
-    private PlaceFielders p;
+    private PlaceFielders fieldList;
     private IBatsman b1,b2;
     private Bowl bowler;
 
@@ -69,7 +69,7 @@ public class LevelGenerator : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        p = GameObject.FindGameObjectWithTag ("FieldList").GetComponent<PlaceFielders> ();
+        fieldList = GameObject.FindGameObjectWithTag ("FieldList").GetComponent<PlaceFielders> ();
     }
 
     public void ShowData()
@@ -91,15 +91,15 @@ public class LevelGenerator : MonoBehaviour {
         b2.SetBatXScale(r > 49 ? 1 : -1);
         b2.SetShadowPosition();
 
-        bool s = false;
-        TutorialControl.instance.PlacingFielders(ref s);
+        bool tutorialField = false;
+        TutorialControl.instance.PlacingFielders(ref tutorialField);
 
-        if(s)
-            p.setFieldConfig(1, 1, 0, 0, 1, 0);
+        if(tutorialField)
+            fieldList.setFieldConfig(1, 1, 0, 0, 1, 0);
         else
-            p.setFieldConfig(1, 1,1, 1, 2, stars);
+            fieldList.setFieldConfig(1, 1,1, 1, 2, stars);
 
-        p.place();
+        fieldList.place();
 
         bowler = GameObject.FindGameObjectWithTag("Bowler").GetComponent<Bowl>();
         bowler.resetBatsmen(false);
@@ -117,12 +117,12 @@ public class LevelGenerator : MonoBehaviour {
         // The tutorial may override the ball count, target and extras before the plan is drawn.
         TutorialControl.instance.MakingOver(ref balls, ref targetScore, ref extras);
 
-        int[] array = randomList(balls,(int)targetScore+extras);
+        int[] plannedRuns = randomList(balls,(int)targetScore+extras);
 
         totalRunsRequired = (int)targetScore;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < plannedRuns.Length; i++)
         {
-            runs.Add(array[i]);
+            runs.Add(plannedRuns[i]);
         }
 
         // currentBall and totalBalls must be set before SetScoreData, which prints the balls left.
@@ -189,11 +189,11 @@ public class LevelGenerator : MonoBehaviour {
 
         // Every split of runs is built before filtering by length, so the cost grows quickly with
         // runs.
-        var total = GetSumWays(new int[]{1,2,3,4}, runs);
-        foreach (var sum in total)
+        var allWays = GetSumWays(new int[]{1,2,3,4}, runs);
+        foreach (var way in allWays)
         {
-            if(sum.Count()==balls)
-                ways.Add(sum);
+            if(way.Count()==balls)
+                ways.Add(way);
         }
         
         if(ways.Count<1)
@@ -217,7 +217,7 @@ public class LevelGenerator : MonoBehaviour {
     /// </summary>
     public void PlaceFielderStore()
     {
-        p.place();
+        fieldList.place();
     }
 
     /// <summary>
@@ -225,11 +225,11 @@ public class LevelGenerator : MonoBehaviour {
     /// </summary>
     public void redrawOver(ref bool showThird){
         // A copy, so the tutorial can change the check without moving the real ball count.
-        int c = currentBall;
+        int ballToCheck = currentBall;
 
-        TutorialControl.instance.OverRedrawn(ref c, runs.Count);
+        TutorialControl.instance.OverRedrawn(ref ballToCheck, runs.Count);
         // Every planned ball has been bowled and the chase isn't won, so the game is lost.
-        if (c >= runs.Count && !gameWon)
+        if (ballToCheck >= runs.Count && !gameWon)
         {
             showThird = false;
             lostGame(false);
@@ -265,14 +265,14 @@ public class LevelGenerator : MonoBehaviour {
 
             int nBalls = totalBalls - currentBall;
             int runStillNeeded = (totalRunsRequired - currentRuns);
-            int[] array = randomList(nBalls, runStillNeeded + extras);
+            int[] plannedRuns = randomList(nBalls, runStillNeeded + extras);
             // When no 1–4 split fits the remaining balls, the existing plan is kept.
-            if (array[0] < 0)
+            if (plannedRuns[0] < 0)
                 return;
 
             for (int i = 0; i < nBalls; i++)
             {
-                runs[currentBall+i] = array[i];
+                runs[currentBall+i] = plannedRuns[i];
             }
 
             GST.instance.redrawnOver(totalBalls);
