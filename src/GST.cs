@@ -292,33 +292,33 @@ public class GST : MonoBehaviour {
 	}
 
 	private void ShowLevelData_GameContinue() {
-		int fst = 5;
+		int screenType = 5;
 		int score = instance.GetScore();
 		
-		TutorialControl.instance.ShowingLevelData(ref fst);
-		gui.ToggleLevel(true, fst, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
+		TutorialControl.instance.ShowingLevelData(ref screenType);
+		gui.ToggleLevel(true, screenType, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
 
 	}
 
 	private void ShowLevelData(bool em = false) {
-		int fst = 0;
+		int screenType = 0;
 		int score;
-		// fst encodes the screen type: 1 for the first level, with score -1, 2 for a normal level,
+		// screenType is 1 for the first level, with score -1, 2 for a normal level,
 		// and 3 after a win. TutorialControl may change it before use.
 		if (firstTime) {
-			fst = 1;
+			screenType = 1;
 			score = -1;
 			firstTime = false;
 		} else if (!em) {
-			fst = 2;
+			screenType = 2;
 			score = instance.GetScore();
 		} else {
-			fst = 3;
+			screenType = 3;
 			score = instance.GetScore();
 		}
 		
-		TutorialControl.instance.ShowingLevelData(ref fst);
-		gui.ToggleLevel(true, fst, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
+		TutorialControl.instance.ShowingLevelData(ref screenType);
+		gui.ToggleLevel(true, screenType, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
 
 		AdControl.instance.RequestVideo();
 		
