@@ -381,7 +381,7 @@ public class TimeControl : MonoBehaviour
     public void SetBounce()
     {
         int total = GST.instance.GetStreak();
-        int loopCount = GST.instance.GetStreak();
+        int chunk = GST.instance.GetStreak();
         // The high score is stored with the full bonus up front, before the animated count-up
         // finishes.
         hud.StoreHighscore((GST.instance.GetScore() + total));
@@ -436,25 +436,25 @@ public class TimeControl : MonoBehaviour
 
             if (mod > total)
             {
-                loopCount = total;
+                chunk = total;
 
             }
             else
             {
 
                 // While total is at least mod, mod % total is mod, or 0 when they are equal, so
-                // loopCount becomes one full chunk and total drops by mod.
-                loopCount = mod % total;
-                if (loopCount == 0)
+                // chunk becomes mod, one full chunk, and total drops by mod.
+                chunk = mod % total;
+                if (chunk == 0)
                 {
-                    loopCount = mod;
+                    chunk = mod;
                 }
                 total = total - mod;
             }
 
-            ScoreText.text = "" + (GST.instance.GetScore() + loopCount);
+            ScoreText.text = "" + (GST.instance.GetScore() + chunk);
 
-            GST.instance.UpdateScore(loopCount);
+            GST.instance.UpdateScore(chunk);
 
         });
 
