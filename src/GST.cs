@@ -125,28 +125,28 @@ public class GST : MonoBehaviour {
 
 	void SwitchState(int curr) {
 		switch (curr) {
-			case 1:
+			case GAME_START:
 				Main_Menu();
 				break;
-			case 2:
+			case GAME_LEVEL:
 				GameLevel();
 				break;
-			case 3:
+			case GAME_PLAY:
 				GamePlay();
 				break;
-			case 4:
+			case GAME_PAUSE:
 				GamePause();
 				break;
-			case 5:
+			case GAME_OVER:
 				GameOver();
 				break;
-			case 6:
+			case GAME_WON:
 				GameWon();
 				break;
-			case 7:
+			case GAME_THIRD_UMPIRE_NOT_OUT:
 				StartCoroutine(ThirdUmpireNotOut());
 				break;
-			case 8:
+			case GAME_THIRD_UMPIRE_OUT:
 				StartCoroutine(ThirdUmpireOut());
 				break;
 		}
@@ -154,7 +154,7 @@ public class GST : MonoBehaviour {
 
 	void Main_Menu() {
 
-		AndroidBackButton.instance.CurrentState = 1;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
 
 		_firstGame = true;
 		_gameWon = false;
@@ -292,33 +292,33 @@ public class GST : MonoBehaviour {
 	}
 
 	private void ShowLevelData_GameContinue() {
-		int fst = 5;
+		int screenType = 5;
 		int score = instance.GetScore();
 		
-		TutorialControl.instance.ShowingLevelData(ref fst);
-		gui.ToggleLevel(true, fst, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
+		TutorialControl.instance.ShowingLevelData(ref screenType);
+		gui.ToggleLevel(true, screenType, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
 
 	}
 
 	private void ShowLevelData(bool em = false) {
-		int fst = 0;
+		int screenType = 0;
 		int score;
-		// fst encodes the screen type: 1 for the first level, with score -1, 2 for a normal level,
+		// screenType is 1 for the first level, with score -1, 2 for a normal level,
 		// and 3 after a win. TutorialControl may change it before use.
 		if (firstTime) {
-			fst = 1;
+			screenType = 1;
 			score = -1;
 			firstTime = false;
 		} else if (!em) {
-			fst = 2;
+			screenType = 2;
 			score = instance.GetScore();
 		} else {
-			fst = 3;
+			screenType = 3;
 			score = instance.GetScore();
 		}
 		
-		TutorialControl.instance.ShowingLevelData(ref fst);
-		gui.ToggleLevel(true, fst, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
+		TutorialControl.instance.ShowingLevelData(ref screenType);
+		gui.ToggleLevel(true, screenType, score, TeamHandler.instance.GetCurrentTeamNames(), 0.0f);
 
 		AdControl.instance.RequestVideo();
 		
@@ -334,7 +334,7 @@ public class GST : MonoBehaviour {
 			
 		Time.timeScale = TimeControl.instance.NewTimeScale();
 
-		AndroidBackButton.instance.CurrentState = 4;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
 
 		AdControl.instance.RequestInterstitial();
 		TutorialControl.instance.PlayState();
@@ -396,7 +396,7 @@ public class GST : MonoBehaviour {
 
 			Time.timeScale = TimeControl.instance.NewTimeScale();
 			
-			AndroidBackButton.instance.CurrentState = 11;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
 
 			PlayerPrefs.SetInt("DrsCount", 1);
 			PlayerPrefs.SetInt("SeenAVideo", 0);
@@ -640,7 +640,7 @@ public class GST : MonoBehaviour {
 	}
 	
 	void StartNewLevel() {
-		CurrentState = 2;
+		CurrentState = GAME_LEVEL;
 	}
 
 	public void ShowPanel() {
@@ -655,7 +655,7 @@ public class GST : MonoBehaviour {
 		 // Each call adds the reciprocal of the ball count, so redrawing every over of a 5-ball
 		 // level adds 0.2 each time; CalculateLevel compares the sum against the threshold fields
 		 // and then resets it to zero. A zero ball count gives infinity here.
-		 redraws += 1f / (float)balls;
+		 redraws += 1f / balls;
 
 	}
 
@@ -788,7 +788,7 @@ public class GST : MonoBehaviour {
 
 	#region GAME OVER FUNTIONS
 	public void redrawnOver(float balls) {
-		redraws += 1f / (float)balls;
+		redraws += 1f / balls;
 	}
 	#endregion
 
