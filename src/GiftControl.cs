@@ -112,7 +112,7 @@ public class GiftControl : MonoBehaviour, IGiftControl {
 		CoinGift.transform.DOMoveX (Screen.width / 2 - Screen.width * 0.15f, 0.5f).OnComplete(()=>NextGiftIn());
 		FreeGift.transform.DOMoveX (-Screen.width, 0.5f);
 		Motm.transform.DOMoveX (-Screen.width, 0.5f);
-		AndroidBackButton.instance.CurrentState = 10;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.FREE_GIFT;
 	}
 	void NextGiftIn() {
 		// Set before the next gift panel slides in, together with the gift button refresh on
@@ -123,7 +123,7 @@ public class GiftControl : MonoBehaviour, IGiftControl {
 		NextGift.transform.DOMoveX (0f, 0.5f).OnComplete (() => {
 			GiftPlayButton.SetActive (true);
 			GiftPlayButton2.SetActive (true);
-			AndroidBackButton.instance.CurrentState = 10;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.FREE_GIFT;
 		});
 	}
 	/// <summary>

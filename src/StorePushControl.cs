@@ -67,7 +67,7 @@ public class StorePushControl : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		AndroidBackButton.instance.CurrentState = 14;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.STORE_PUSH;
 
 		bool restarted=false;
 
@@ -201,7 +201,7 @@ public class StorePushControl : MonoBehaviour
 
 			TeamHandler.instance.SelectBatsmenTeam (currentTeamNumber);
 
-			AndroidBackButton.instance.CurrentState = 5;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
 
 			this.gameObject.SetActive (false);
 		} 
@@ -281,7 +281,7 @@ public class StorePushControl : MonoBehaviour
 	/// </summary>
 	public void Closebutton()
 	{
-		AndroidBackButton.instance.CurrentState = 5;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
 
 		if (currentTeamNumber == SpacialPackID.GHA) 
 		{
