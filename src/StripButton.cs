@@ -26,7 +26,7 @@ public class StripButton : MonoBehaviour
 
         if (seq != null)
         {
-			TweenExtensions.Kill (seq);
+			seq.Kill ();
             
         }
 
@@ -77,7 +77,7 @@ public class StripButton : MonoBehaviour
 
     void OnDisable()
     {
-		TweenExtensions.Kill (seq);
+		seq.Kill ();
         StopAllCoroutines();
     }
 

@@ -119,19 +119,15 @@ public class TeamSelectionScript : MonoBehaviour {
 			return;
 		}
 		if (oldChild != null) {
-			Vector3 point = oldChild.position;
-			if (point.x < maxX) {
-				Vector3 point1 = oldChild.position;
-				if (point1.x > minX) {
+			if (oldChild.position.x < maxX) {
+				if (oldChild.position.x > minX) {
 					return;
 				}
 			}
 		}
 		foreach (Transform child in teamObject.transform) {
-			Vector3 oldP = child.position;
-			if (oldP.x > minX) {
-				Vector3 oldP2 = child.position;
-				if (oldP2.x < maxX) {
+			if (child.position.x > minX) {
+				if (child.position.x < maxX) {
 					SpacialPackID teamId = child.GetComponent<TeamIDScript> ().GetTeamId ();
 					teamName.text = TeamHandler.instance.GetTeamName (teamId);
 					if (oldChild != null) {
