@@ -15,7 +15,7 @@ using Soomla.Store;
 
 public interface IStoreItemControl
 {
-	void Change(Sprite name, string nm);
+	void Change(Sprite sprite, string nm);
 	void SetState(int n);
 	void ActiveCoinStoreScreen(SpacialPackID currentID);
 	void ActiveDiveStoreScreen(SpacialPackID currentID);
@@ -38,10 +38,10 @@ public class StoreItemControl : MonoBehaviour, IStoreItemControl
 	public SpacialPackID n;
 
 
-    public void Change(Sprite name, string nm)
+    public void Change(Sprite sprite, string nm)
     {
         TeamName.text = nm;
-        this.Item.GetComponent<Image>().sprite = name;
+        this.Item.GetComponent<Image>().sprite = sprite;
         Item.name = Item.GetComponent<Image>().sprite.name;
 
 

@@ -114,19 +114,19 @@ public class StorePushControl : MonoBehaviour
 			{
 				currentTeamNumber = randomTeam;
 
-				List<Sprite> pr = GUIControl.list;
+				List<Sprite> sprites = GUIControl.list;
 
-				Sprite pw = new Sprite();
+				Sprite sprite = new Sprite();
 	
-				for(int i=0;i<pr.Count;i++)
+				for(int i=0;i<sprites.Count;i++)
 				{
-					if(pr[i].name==TeamHandler.instance.GetTeamStoreName(randomTeam))
+					if(sprites[i].name==TeamHandler.instance.GetTeamStoreName(randomTeam))
 					{
-						pw=pr[i];break;
+						sprite=sprites[i];break;
 					}
 				}
 
-				mainGuy.sprite=pw;
+				mainGuy.sprite=sprite;
 
 			}
 			else
@@ -178,8 +178,7 @@ public class StorePushControl : MonoBehaviour
 			// Price text comes from the market item, so it stays as loaded by SOOMLA.
 			PurchasableVirtualItem pvi = StoreInfo.GetPurchasableItemWithProductId (STI.GetTeamID(sp,false));
 			MarketItem mi = ((PurchaseWithMarket)pvi.PurchaseType).MarketItem;
-			string priceStr = mi.MarketPriceAndCurrency;
-			PriceText.text = priceStr;   
+			PriceText.text = mi.MarketPriceAndCurrency;   
 
 			buyableTeam = currentTeamNumber;
 			// Clears the marker so the next opening picks a new trial team.
