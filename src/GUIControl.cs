@@ -87,9 +87,7 @@ public class GUIControl : MonoBehaviour {
 		hudControl.ToggleHUD(em);
 		if(em){
             ToggleGameOver(false, 0);
-			float waitTime=0;
-			waitTime = 0f;
-            ToggleLevel(false,1,-1,string.Empty, waitTime);
+            ToggleLevel(false,1,-1,string.Empty, 0f);
             TogglePanel(false);
 			thirdControl.SetState(-1);
 		}
@@ -242,8 +240,7 @@ public class GUIControl : MonoBehaviour {
 
 	public void ShowStartAnimation(float t){
 		ball.ShowBall(true);
-		Vector3 temp = new Vector3(0f,0f,0f);
-		ball.setPos(temp);
+		ball.setPos(new Vector3(0f,0f,0f));
 		ball.MoveToPos(new Vector3(10,3, 0.0f),4.0f , 40f, MoveType.Down);
 		SplashScreen.SetActive(false);
 		IntroQuad.SetActive(false);
@@ -339,8 +336,8 @@ public class GUIControl : MonoBehaviour {
 	}
 	
 	public void StoreButton(){
-		// The store does not open while the back-button state is 4.
-		if(AndroidBackButton.instance.CurrentState  != 4){
+		// The store does not open while the back-button state is GAME_PLAY.
+		if(AndroidBackButton.instance.CurrentState  != AndroidBackButton.GAME_PLAY){
 			ToggleScrollPanel(true);
 			PanelToggle(true);
 			SwitchCD(2);
