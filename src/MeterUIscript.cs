@@ -22,7 +22,7 @@ public class MeterUIscript : MonoBehaviour
     private Sequence seq;
     private Sequence seq2;
     private float changeData;
-    private bool istweening = true;
+    private bool pulseArmed = true;
 
     public void MeterON()
     {
@@ -45,20 +45,20 @@ public class MeterUIscript : MonoBehaviour
         {
             if (seq != null)
                 seq.Kill();
-            float _num = (float)GST.instance.GetTotalPerfectRuns() / (float)PlayerPrefs.GetInt("ObjectiveRewad_Sixes", 0);
+            float fill = (float)GST.instance.GetTotalPerfectRuns() / (float)PlayerPrefs.GetInt("ObjectiveRewad_Sixes", 0);
 
             seq = DOTween.Sequence();
-            seq.Append(ChangeUI.transform.DOScale(new Vector3(1f, _num, 1f), 0.2f).SetEase(Ease.OutBounce));
+            seq.Append(ChangeUI.transform.DOScale(new Vector3(1f, fill, 1f), 0.2f).SetEase(Ease.OutBounce));
             seq.Append(SixIconUI.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.2f).SetEase(Ease.OutBounce));
             seq.Append(SixIconUI.transform.DOScale(new Vector3(1f, 1f, 1f), 0.2f).SetEase(Ease.OutBounce));
 
-            changeData = _num;
+            changeData = fill;
 
             // Once the target is reached, the icon pulses forever (SetLoops(-1)) until
-            // ResetChange. istweening keeps a second loop from starting.
-            if(changeData >= 1f && istweening == true)
+            // ResetChange. pulseArmed keeps a second loop from starting.
+            if(changeData >= 1f && pulseArmed == true)
             {
-                istweening = false;
+                pulseArmed = false;
                 TweenSixUI();
             }
         }
@@ -82,7 +82,7 @@ public class MeterUIscript : MonoBehaviour
     {
         if (seq2 != null || seq!=null)
         {
-            istweening = true;
+            pulseArmed = true;
             if (seq2 != null)
                 seq2.Kill();
             if (seq != null)
