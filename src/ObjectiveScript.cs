@@ -207,9 +207,9 @@ public class ObjectiveScript : MonoBehaviour
                 // checkIfCurrentObjectiveExist; firstCheck uses 1 for retry and 2 for stop.
                 int check = 1;
                 int firstCheck = 1;
-                int awaitingChoice = 0;
-                int num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                tempObject = DifficultiesMode[i].objectives[num];
+                int retries = 0;
+                int objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                tempObject = DifficultiesMode[i].objectives[objectiveNum];
                 int _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
 
@@ -220,7 +220,7 @@ public class ObjectiveScript : MonoBehaviour
                     if (DifficultiesMode[i].objectives[j].limit == _currLevel)
                     {
                         check = checkIfCurrentObjectiveExist(DifficultiesMode[i].objectives[j], _currLevel, j);
-                        num = j;
+                        objectiveNum = j;
                         tempObject = DifficultiesMode[i].objectives[j];
                         _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
@@ -228,16 +228,16 @@ public class ObjectiveScript : MonoBehaviour
                         {
                             while (firstCheck == 1)
                             {
-                                firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                                firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
 
                                 if (firstCheck == 1)
                                 {
-                                    awaitingChoice = 1;
+                                    retries = 1;
                                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                    // awaitingChoice is always 1 here, so this gives up only when
+                                    // retries is always 1 here, so this gives up only when
                                     // the objective has a single detail.
-                                    if (awaitingChoice >= tempObject.details.Length)
+                                    if (retries >= tempObject.details.Length)
                                     {
                                         check = 1;
                                         firstCheck = 2;
@@ -261,21 +261,21 @@ public class ObjectiveScript : MonoBehaviour
                 // already picked; it loops without end if none qualifies.
                 while (check == 1)
                 {
-                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, num);
+                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, objectiveNum);
                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
                     if (check == 2)
                     {
                         while (firstCheck == 1)
                         {
-                            firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                            firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
 
                             if (firstCheck == 1)
                             {
-                                awaitingChoice = 1;
+                                retries = 1;
                                 _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                if (awaitingChoice >= tempObject.details.Length)
+                                if (retries >= tempObject.details.Length)
                                 {
                                     check = 1;
                                     firstCheck = 2;
@@ -292,8 +292,8 @@ public class ObjectiveScript : MonoBehaviour
 
                     if (check == 1)
                     {
-                        num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                        tempObject = DifficultiesMode[i].objectives[num];
+                        objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                        tempObject = DifficultiesMode[i].objectives[objectiveNum];
                     }
                 }
 
@@ -320,7 +320,7 @@ public class ObjectiveScript : MonoBehaviour
 
 
                 len[0] = obj[0].tempString.Length;
-                obj[0].tempObjectiveNum = num;
+                obj[0].tempObjectiveNum = objectiveNum;
                 obj[0].tempDetail = detail;
              
 
@@ -341,9 +341,9 @@ public class ObjectiveScript : MonoBehaviour
 
                 int check = 1;
                 int firstCheck = 1;
-                int awaitingChoice = 0;
-                int num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                tempObject = DifficultiesMode[i].objectives[num];
+                int retries = 0;
+                int objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                tempObject = DifficultiesMode[i].objectives[objectiveNum];
                 int _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
                 for (int j = 0; j < DifficultiesMode[i].objectives.Length; j++)
@@ -351,7 +351,7 @@ public class ObjectiveScript : MonoBehaviour
                     if (DifficultiesMode[i].objectives[j].limit == _currLevel)
                     {
                         check = checkIfCurrentObjectiveExist(DifficultiesMode[i].objectives[j], _currLevel, j);
-                        num = j;
+                        objectiveNum = j;
                         tempObject = DifficultiesMode[i].objectives[j];
                         _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
@@ -359,14 +359,14 @@ public class ObjectiveScript : MonoBehaviour
                         {
                             while (firstCheck == 1)
                             {
-                                firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                                firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
 
                                 if (firstCheck == 1)
                                 {
-                                    awaitingChoice = 1;
+                                    retries = 1;
                                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                    if (awaitingChoice >= tempObject.details.Length)
+                                    if (retries >= tempObject.details.Length)
                                     {
                                         check = 1;
                                         firstCheck = 2;
@@ -389,21 +389,21 @@ public class ObjectiveScript : MonoBehaviour
 
                 while (check == 1)
                 {
-                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, num);
+                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, objectiveNum);
                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
                     if (check == 2)
                     {
                         while (firstCheck == 1)
                         {
-                            firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                            firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
 
                             if (firstCheck == 1)
                             {
-                                awaitingChoice = 1;
+                                retries = 1;
                                 _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                if (awaitingChoice >= tempObject.details.Length)
+                                if (retries >= tempObject.details.Length)
                                 {
                                     check = 1;
                                     firstCheck = 2;
@@ -420,8 +420,8 @@ public class ObjectiveScript : MonoBehaviour
 
                     if (check == 1)
                     {
-                        num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                        tempObject = DifficultiesMode[i].objectives[num];
+                        objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                        tempObject = DifficultiesMode[i].objectives[objectiveNum];
                     }
                 }
 
@@ -444,7 +444,7 @@ public class ObjectiveScript : MonoBehaviour
 
 
                 len[1] = obj[1].tempString.Length;
-                obj[1].tempObjectiveNum = num;
+                obj[1].tempObjectiveNum = objectiveNum;
                 obj[1].tempDetail = detail;
 
 
@@ -463,9 +463,9 @@ public class ObjectiveScript : MonoBehaviour
                 ObjectivesData tempObject;
 
                 int firstCheck = 1;
-                int awaitingChoice = 0;
-                int num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                tempObject = DifficultiesMode[i].objectives[num];
+                int retries = 0;
+                int objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                tempObject = DifficultiesMode[i].objectives[objectiveNum];
                 int _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
                 for (int j = 0; j < DifficultiesMode[i].objectives.Length; j++)
@@ -473,7 +473,7 @@ public class ObjectiveScript : MonoBehaviour
                     if (DifficultiesMode[i].objectives[j].limit == _currLevel)
                     {
                         check = checkIfCurrentObjectiveExist(DifficultiesMode[i].objectives[j], _currLevel, j);
-                        num = j;
+                        objectiveNum = j;
                         tempObject = DifficultiesMode[i].objectives[j];
                         _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
@@ -482,14 +482,14 @@ public class ObjectiveScript : MonoBehaviour
                         {
                             while (firstCheck == 1)
                             {
-                                firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                                firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
 
                                 if (firstCheck == 1)
                                 {
-                                    awaitingChoice = 1;
+                                    retries = 1;
                                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                    if (awaitingChoice >= tempObject.details.Length)
+                                    if (retries >= tempObject.details.Length)
                                     {
                                         check = 1;
                                         firstCheck = 2;
@@ -510,21 +510,21 @@ public class ObjectiveScript : MonoBehaviour
 
                 while (check == 1)
                 {
-                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, num);
+                    check = checkIfCurrentObjectiveExist(tempObject, _currLevel, objectiveNum);
                     _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
                     if (check == 2)
                     {
                         while (firstCheck == 1)
                         {
-                            firstCheck = SaveDetails(DifficultiesMode[i], num, _detail);
+                            firstCheck = SaveDetails(DifficultiesMode[i], objectiveNum, _detail);
                             if (firstCheck == 1)
                             {
-                                awaitingChoice = 1;
+                                retries = 1;
 
                                 _detail = UnityEngine.Random.Range(0, tempObject.details.Length);
 
-                                if (awaitingChoice >= tempObject.details.Length)
+                                if (retries >= tempObject.details.Length)
                                 {
                                     check = 1;
                                     firstCheck = 2;
@@ -541,8 +541,8 @@ public class ObjectiveScript : MonoBehaviour
                     
                     if (check == 1)
                     {
-                        num = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
-                        tempObject = DifficultiesMode[i].objectives[num];
+                        objectiveNum = UnityEngine.Random.Range(0, DifficultiesMode[i].objectives.Length);
+                        tempObject = DifficultiesMode[i].objectives[objectiveNum];
                     }
                    
                 }
@@ -565,7 +565,7 @@ public class ObjectiveScript : MonoBehaviour
                 }
 
                 len[2] = obj[2].tempString.Length;
-                obj[2].tempObjectiveNum = num;
+                obj[2].tempObjectiveNum = objectiveNum;
                 obj[2].tempDetail = detail;
 
 
