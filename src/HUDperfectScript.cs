@@ -21,9 +21,9 @@ public class HUDperfectScript : MonoBehaviour {
 		seq = DOTween.Sequence ();
 		seq.Join(transform.DOMove(new Vector3(Screen.width*0.1f,Screen.height*.7f,0),0.5f));
 		seq.Join (transform.GetComponent<Text> ().DOFade (0, 0.5f));
-		seq.OnComplete (() => First());
+		seq.OnComplete (() => CountAndHide());
 	}
-	void First() {
+	void CountAndHide() {
 		MeterUIscript.instance.ChangeCount ();
 		// After hiding, the object is moved and faded back in so the next OnEnable starts visible.
 		this.gameObject.SetActive(false);

@@ -24,13 +24,13 @@ public class PerfectGUI : MonoBehaviour {
 		}
 
 		// Bounces up from zero scale over 0.95 s, then hands off to the HUD element.
-		t = transform.DOScale(new Vector3(0f,0f,0f),0.95f).From().SetEase(Ease.OutBounce).OnComplete(First);
+		t = transform.DOScale(new Vector3(0f,0f,0f),0.95f).From().SetEase(Ease.OutBounce).OnComplete(ShowHudPerfect);
 	}
 	
 	/// <summary>
 	/// Resets scale so the next enable starts from full size.
 	/// </summary>
-	void First(){
+	void ShowHudPerfect(){
 		hudPerfectui.SetActive(true);
 		transform.gameObject.SetActive(false);
 		transform.localScale = new Vector3(1f,1f,1f);

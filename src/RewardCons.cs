@@ -14,11 +14,11 @@ public class RewardCons : MonoBehaviour {
 
 		// Slides the coin label in over 0.5 s; the 500 coins are granted only when the slide
 		// completes.
-		CoinText.transform.DOMoveX (Screen.width / 2 - Screen.width * 0.15f, 0.5f).OnComplete(CallMe);
+		CoinText.transform.DOMoveX (Screen.width / 2 - Screen.width * 0.15f, 0.5f).OnComplete(GiveCoins);
 
 	}
 
-	void CallMe(){
+	void GiveCoins(){
 		StoreInventory.GiveItem ("gold_coin", 500);
 		// The reward panel stays up for 6 seconds before closing.
 		Invoke ("DoThisNext", 6);
