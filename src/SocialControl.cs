@@ -48,9 +48,8 @@ public class SocialControl : MonoBehaviour {
 	void Start()
 	{
 
-		float temp = 3;
 		// Waits 3 s before the first rank request.
-		Invoke("GetRank",temp);
+		Invoke("GetRank",3);
 	}
 
 	void GetLeaders()
