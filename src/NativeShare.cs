@@ -40,7 +40,7 @@ public class NativeShare : MonoBehaviour
             Texture2D img = allImages[i];
             Texture2D blankTexture2D = new Texture2D(img.width, (img.height), TextureFormat.RGBA32, false);
 
-            blankTexture2D.SetPixels(0, 0, (int)img.width, (int)img.height, img.GetPixels());
+            blankTexture2D.SetPixels(0, 0, img.width, img.height, img.GetPixels());
             blankTexture2D.Apply();
             byte[] bytes = blankTexture2D.EncodeToPNG();
             Destroy(blankTexture2D);
@@ -55,9 +55,7 @@ public class NativeShare : MonoBehaviour
     /// </summary>
     int GetShareImageRandomNumber()
     {
-        int rand = Random.Range(0, numberOfImages);
-
-        randomImage = rand;
+        randomImage = Random.Range(0, numberOfImages);
 
         return randomImage;
 
