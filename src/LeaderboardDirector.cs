@@ -143,13 +143,13 @@ public class LeaderboardDirector : MonoBehaviour {
 		}
 		_newFriendScore = new List<FriendScore> ();
 		for (int a = 0; a < friendScore.Count; a++) {
-			int newp = 0;
+			int scoresAtOrAbove = 0;
 			for (int b = 0; b < friendScore.Count; b++) {
 				// A score goes to the result only when it is not above any remaining score, that
 				// is, when it is the lowest one left.
 				if (friendScore [a].score <= friendScore [b].score) {
-					newp++;
-					if (newp == friendScore.Count) {
+					scoresAtOrAbove++;
+					if (scoresAtOrAbove == friendScore.Count) {
 						_newFriendScore.Add (new FriendScore (friendScore [a].score, friendScore [a].name));
 						friendScore.RemoveAt (a);
 						// Set to -1 so the outer loop starts over at index 0 with the shorter
