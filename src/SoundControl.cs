@@ -266,19 +266,19 @@ public class SoundControl : MonoBehaviour, ISoundControl{
 	public void PlayClip(SoundList l)
 	{
 
-		SoundList temp = l;
+		SoundList sound = l;
 
 		// ShotHit1 and RandomCrowd1 act as requests for a random pick from their groups.
 		if(l == SoundList.ShotHit1)
 		{
-			temp = GetRandomShot();
+			sound = GetRandomShot();
 		}
 		else if(l == SoundList.RandomCrowd1)
 		{
-			temp = GetRandomCrowd();
+			sound = GetRandomCrowd();
 		}
 		if(PlayerPrefs.GetInt("MuteCheckPrefs") == 0)
-			source.PlayOneShot(GetSound(temp));
+			source.PlayOneShot(GetSound(sound));
 
 	}
 
