@@ -94,7 +94,7 @@ public class AndroidBackButton : MonoBehaviour
             // Leaving game over resets the streak, closes that screen and returns to the main
             // menu.
             case GAME_OVER:
-				GST.instance.CurrentState = MAIN_MENU;
+				GST.instance.CurrentState = GST.GAME_START;
                 GST.instance.StreakToZero();
                 GST.instance.GameOverScreenDone();
                 gui.AndroidBackButton_OnPlayButton();

@@ -13,15 +13,16 @@ public class CreditPanelControl : MonoBehaviour, ICreditPanelControl
 		Start_BackButton.SetActive(false);
 		Over_BackButton.SetActive(false);
 
-		// State 3 becomes 16, state 6 becomes 7; any other state shows no back button.
-		if(AndroidBackButton.instance.CurrentState == 3)
+		// SETTING_PLAY becomes GAME_PLAY_CREDITS, SETTING_OVER becomes CREDITS; any other state shows
+		// no back button.
+		if(AndroidBackButton.instance.CurrentState == AndroidBackButton.SETTING_PLAY)
 		{
 			Start_BackButton.SetActive(true);
-			AndroidBackButton.instance.CurrentState = 16;
-		} else if(AndroidBackButton.instance.CurrentState == 6)
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY_CREDITS;
+		} else if(AndroidBackButton.instance.CurrentState == AndroidBackButton.SETTING_OVER)
 		{
 			Over_BackButton.SetActive(true);
-			AndroidBackButton.instance.CurrentState = 7;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.CREDITS;
 		}
 	}
 

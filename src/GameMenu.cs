@@ -29,7 +29,7 @@ public class GameMenu : MonoBehaviour
         // first-time prize hint is shown.
         time = 0.3f;
         MainMenuTween();
-        AndroidBackButton.instance.CurrentState = 5;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
         _canShowVideoAd = AdControl.instance.CanShowVideoAd();
         // Sequences from the last visit are killed before new ones are built so two loops never
         // drive the same buttons.

@@ -155,7 +155,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 			// against 150), then beating oldScore, and last an interstitial.
 			if(NUM>=4 && GS==1)
 			{			
-				AndroidBackButton.instance.CurrentState = 12;
+				AndroidBackButton.instance.CurrentState = AndroidBackButton.FEEDBACK;
 				Feedback.SetState(1);
 				// Resetting ratekro means five more loads are needed before the rating prompt can
 				// return.
@@ -165,7 +165,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 			else
 			if(GST.instance.GetScore()>50 && PlayerPrefs.GetInt("plus30", 0)==0)
 			{
-				AndroidBackButton.instance.CurrentState = 13;
+				AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 				DownText.text = PlayerPrefs.GetInt("GetScore")+" RUNS!";
 				UpText.text="TOP SCORE" ;
 				ShareScreen.SetActive(true);
@@ -176,7 +176,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 			else 
 				if(PlayerPrefs.GetInt("highscore")>=150 && GST.instance.GetScore()>PlayerPrefs.GetInt("oldScore")-20 && GST.instance.GetScore()<=PlayerPrefs.GetInt("oldScore") && PlayerPrefs.GetInt("Session",0)==0)
 				{
-					AndroidBackButton.instance.CurrentState = 13;
+					AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 					UpText.text="GREAT SCORE" ;
 					ShareScreen.SetActive(true);
 					PlayerPrefs.SetInt("Session", 1);
@@ -185,7 +185,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 				else 
 					if(PlayerPrefs.GetInt("highscore")>50 && GST.instance.GetScore()>PlayerPrefs.GetInt("oldScore") && PlayerPrefs.GetInt("Session",0)==0)
 					{  
-						AndroidBackButton.instance.CurrentState = 13;
+						AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 						UpText.text="TOP SCORE" ;
 						DownText.text = GST.instance.GetScore()+" RUNS!";
 						ShareScreen.SetActive(true);
