@@ -26,7 +26,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 	public TextMesh WinStreak;
 	public int checkit;
 	public int RateState;
-	int num;
+	int loadCount;
 
 	public void KillAllTap(){
 
@@ -42,9 +42,9 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 
 	void Awake(){
 		// Each scene load raises "ratekro" by one while it is 4 or less, so it stops at 5.
-		num = PlayerPrefs.GetInt("ratekro", 0);
-			if(num<=4){
-			PlayerPrefs.SetInt("ratekro", num+1);
+		loadCount = PlayerPrefs.GetInt("ratekro", 0);
+			if(loadCount<=4){
+			PlayerPrefs.SetInt("ratekro", loadCount+1);
 			PlayerPrefs.Save();	
 		}
 		// Session is reset on every load, so each share prompt can appear at most once per
@@ -131,8 +131,8 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 		yield return new WaitForSeconds(youLoseTime);
 		
 		// Both values are read after the lose delay, so FeedbackEnable has already run.
-		int NUM = PlayerPrefs.GetInt("ratekro",0);
-		int GS = PlayerPrefs.GetInt("GlobalRate", 0);
+		int rateCount = PlayerPrefs.GetInt("ratekro",0);
+		int globalRate = PlayerPrefs.GetInt("GlobalRate", 0);
 		
 		DownText.text = string.Empty + PlayerPrefs.GetInt("GetScore") + " RUNS!";
 		YouLose.SetActive(!em);
@@ -153,7 +153,7 @@ public class GameOverGUIControl : MonoBehaviour  , IOverGUIControl , ILevelGUICo
 			// The prompts are exclusive and checked in order: rating, then first score above 50,
 			// then a score up to 20 below oldScore when highscore is at least 150 (for example 135
 			// against 150), then beating oldScore, and last an interstitial.
-			if(NUM>=4 && GS==1)
+			if(rateCount>=4 && globalRate==1)
 			{			
 				AndroidBackButton.instance.CurrentState = AndroidBackButton.FEEDBACK;
 				Feedback.SetState(1);
