@@ -106,7 +106,7 @@ public class GameMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// ImageTween and Yoo build the same bob and chain into each other on completion, repeating
+    /// ImageTween and ImageTweenAgain build the same bob and chain into each other on completion, repeating
     /// until DoThis kills Seq2. Only images whose button is live bob, so the coin check here must
     /// match the one in Team().
     /// </summary>
@@ -142,10 +142,10 @@ public class GameMenu : MonoBehaviour
         }
         // When no image qualifies the sequence is empty and completes at once, so the two methods
         // hand off to each other without pause.
-        Seq2.OnComplete(Yoo);
+        Seq2.OnComplete(ImageTweenAgain);
     }
 
-    void Yoo()
+    void ImageTweenAgain()
     {
         Seq2 = DOTween.Sequence();
         if (_canShowVideoAd == true && PlayerPrefs.GetInt("SeenAVideo", 0) == 0)

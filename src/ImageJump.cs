@@ -14,12 +14,12 @@ public class ImageJump : MonoBehaviour {
 		seq = DOTween.Sequence ();
 		seq.Append(transform.DOMoveY(Screen.height*0.32f,0.4f).SetEase(Ease.Linear));
 		seq.Append(transform.DOMoveY(Screen.height*0.31f,0.4f).SetEase(Ease.Linear));
-		// DoThis and Yo call each other on completion, giving an endless bounce that only
+		// DoThis and BounceAgain call each other on completion, giving an endless bounce that only
 		// OnDisable stops.
-		seq.OnComplete (() => Yo());
+		seq.OnComplete (() => BounceAgain());
 	}
 
-	void Yo() {
+	void BounceAgain() {
 		seq = DOTween.Sequence ();
 		seq.Append(transform.DOMoveY(Screen.height*0.32f,0.4f).SetEase(Ease.Linear));
 		seq.Append(transform.DOMoveY(Screen.height*0.31f,0.4f).SetEase(Ease.Linear));

@@ -106,7 +106,7 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl
         }
         seq1.Join(Bowl.transform.DOMove(new Vector3(Screen.width * 0.52f, Screen.height * 0.58f, 0), 1f));
         seq1.Join(BowlShadow.transform.DOMove(new Vector3(Screen.width * 0.52f, Screen.height * 0.55f, 0), 1f));
-        seq1.OnComplete(change);
+        seq1.OnComplete(BreakStumps);
         if (em == false)
         {
             seq.OnComplete(ShowOut);
@@ -117,7 +117,7 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl
         }
     }
 
-    void change()
+    void BreakStumps()
     {
         SoundControl.instance.PlayClip(SoundList.StumpsBreak);
         Stump.transform.GetComponent<Image>().sprite = brokenStump;
@@ -185,8 +185,8 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl
 
     public void DRSCoinButton()
     {
-        bool n = false;
-        LevelGenerator.instance.redrawOver(ref n);
+        bool showThird = false;
+        LevelGenerator.instance.redrawOver(ref showThird);
         // A coin review costs 100 gold coins, matching the 100-coin threshold used on the menu.
         Soomla.Store.StoreInventory.TakeItem("gold_coin", 100);
         ThirdUmpireDRS.SetActive(false);
@@ -195,8 +195,8 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl
 
     public void DRSViewAdButton()
     {
-        bool n = false;
-        LevelGenerator.instance.redrawOver(ref n);
+        bool showThird = false;
+        LevelGenerator.instance.redrawOver(ref showThird);
         ThirdUmpireDRS.SetActive(false);
         SetState(3);
     }
