@@ -490,12 +490,12 @@ public class Bowl : MonoBehaviour
 
                         int streakCount = 1;
 
-                        // An out review is offered once: on the last ball with one wicket left, a
+                        // An out review is offered once: with one wicket and a ball left, a
                         // DrsCount of 1, a streak above 1 and no earlier decision, when the player
                         // has 100 coins or a video ad is available. drsDecision then blocks it
                         // from being offered again.
-                        if (GST.instance.wicketLeft <= 1 && LevelGenerator.instance.isLastBall() && PlayerPrefs.GetInt("DrsCount", 0) == 1 && GST.instance.GetStreak() > streakCount && PlayerPrefs.GetInt("drsDecision", 0) == 0 && StoreInventory.GetItemBalance("gold_coin") >= 100 ||
-                            GST.instance.wicketLeft <= 1 && LevelGenerator.instance.isLastBall() && PlayerPrefs.GetInt("DrsCount", 0) == 1 && GST.instance.GetStreak() > streakCount && PlayerPrefs.GetInt("drsDecision", 0) == 0 && AdControl.instance.CanShowVideoAd())
+                        if (GST.instance.wicketLeft <= 1 && LevelGenerator.instance.hasBallsLeft() && PlayerPrefs.GetInt("DrsCount", 0) == 1 && GST.instance.GetStreak() > streakCount && PlayerPrefs.GetInt("drsDecision", 0) == 0 && StoreInventory.GetItemBalance("gold_coin") >= 100 ||
+                            GST.instance.wicketLeft <= 1 && LevelGenerator.instance.hasBallsLeft() && PlayerPrefs.GetInt("DrsCount", 0) == 1 && GST.instance.GetStreak() > streakCount && PlayerPrefs.GetInt("drsDecision", 0) == 0 && AdControl.instance.CanShowVideoAd())
                         {
                             PlayerPrefs.SetInt("drsDecision", 1);
                             goingToThirdUmpire = true;

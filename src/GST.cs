@@ -386,7 +386,7 @@ public class GST : MonoBehaviour {
 		
 		LevelGenerator.instance.hudControl.Update_Score();
 
-		if (wicketLeft > 0 && LevelGenerator.instance.isLastBall()) {
+		if (wicketLeft > 0 && LevelGenerator.instance.hasBallsLeft()) {
 			StartCoroutine(GameContinue());
 		} else {
 			if(achievmentDirector == null)

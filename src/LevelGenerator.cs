@@ -282,7 +282,7 @@ public class LevelGenerator : MonoBehaviour {
     /// <summary>
     /// Returns true while at least one ball is left to bowl.
     /// </summary>
-    public bool isLastBall()
+    public bool hasBallsLeft()
     {
         if (totalBalls - currentBall <= 0)
             return false;

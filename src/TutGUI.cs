@@ -106,8 +106,8 @@ public class TutGUI : MonoBehaviour {
             Siddhu.transform.position = oldSiddhuPos;
             SidduTween = Siddhu.GetComponent<RectTransform>().DOMoveY(0, 0.5f).From();
             DOTween.defaultTimeScaleIndependent = false;
-            // Sets the back-button state to 11 while the coach is shown; the slide-out of the hint
-            // sets it back to 1 or 4.
+            // Sets the back-button state to TEMP while the coach is shown; the slide-out of the hint
+            // sets it back to MAIN_MENU or GAME_PLAY.
             AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
         }
         else
@@ -513,7 +513,7 @@ public class TutGUI : MonoBehaviour {
                 tutTexts.SetActive(false);
                 tutTexts.transform.position = oldTextPos;
                 // Which back-button state to return to depends on the sprite: tutText11 leads to
-                // 1, any other to 4.
+                // MAIN_MENU, any other to GAME_PLAY.
                 if(tutTexts.GetComponent<Image>().sprite == tutText11)
                 {
                     AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
